@@ -1,0 +1,11 @@
+using Prise_de_commande_PRIVIVAN.Model;
+
+namespace Prise_de_commande_PRIVIVAN.ViewModel
+{
+    /// <summary>
+    /// Adds nothing; it has the same shape as Family.
+    /// </summary>
+    public class FamilyViewModel : Family
+    {
+    }
+}
