@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Appearance = Prise_de_commande_PRIVIVAN.Controls.Form.Appearance;
 
 namespace Prise_de_commande_PRIVIVAN.Controls
 {

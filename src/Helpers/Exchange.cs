@@ -10,6 +10,7 @@ using System.IO;
 using System.Xml.Linq;
 using Prise_de_commande_PRIVIVAN.Exceptions;
 using System.Windows.Forms;
+using StringsRessources = Prise_de_commande_PRIVIVAN.Resources.Strings;
 
 namespace Prise_de_commande_PRIVIVAN.Helpers
 {

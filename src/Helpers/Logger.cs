@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using StringsRessources = Prise_de_commande_PRIVIVAN.Resources.Strings;
 
 namespace Prise_de_commande_PRIVIVAN.Helpers
 {

@@ -68,6 +68,7 @@ namespace Prise_de_commande_PRIVIVAN.Model
         public enum FlagResto
         {
             Default = 0x0,
+            ArticleNormal = 0x0,
             ASuivre = 0x1,
             CommentaireCuisineMaitre = 0x2,
             CommentaireCuisine = 0x4,

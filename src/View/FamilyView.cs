@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Prise_de_commande_PRIVIVAN.Controls;
 using Prise_de_commande_PRIVIVAN.Model;
 using Prise_de_commande_PRIVIVAN.ViewModel;
+using StringsRessources = Prise_de_commande_PRIVIVAN.Resources.Strings;
 
 namespace Prise_de_commande_PRIVIVAN.View
 {

@@ -11,6 +11,7 @@ using System.Reflection;
 using Prise_de_commande_PRIVIVAN.Controls;
 using Prise_de_commande_PRIVIVAN.Controls.Transparent;
 using Prise_de_commande_PRIVIVAN.Exceptions;
+using StringsRessources = Prise_de_commande_PRIVIVAN.Resources.Strings;
 
 namespace Prise_de_commande_PRIVIVAN.View {
   /// <summary>

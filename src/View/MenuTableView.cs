@@ -8,6 +8,7 @@ using Prise_de_commande_PRIVIVAN.Exceptions;
 using Prise_de_commande_PRIVIVAN.ViewModel;
 using Prise_de_commande_PRIVIVAN.Helpers;
 using Prise_de_commande_PRIVIVAN.Controls;
+using StringsRessources = Prise_de_commande_PRIVIVAN.Resources.Strings;
 
 namespace Prise_de_commande_PRIVIVAN.View
 {

@@ -9,6 +9,7 @@ using Prise_de_commande_PRIVIVAN.Helpers;
 using Microsoft.WindowsCE.Forms;
 using System.Data;
 using Prise_de_commande_PRIVIVAN.Controls;
+using StringsRessources = Prise_de_commande_PRIVIVAN.Resources.Strings;
 
 namespace Prise_de_commande_PRIVIVAN.View
 {

@@ -128,7 +128,7 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
             if (Program.RestaurantConfiguration.Items[this.Code].KitchenComments != null && Program.RestaurantConfiguration.Items[this.Code].KitchenComments.Count > 0)
             {
                 // We deep copy the list of comments
-                this.KitchenComments = Prise_de_commande_PRIVIVAN.ObjectCopier.Clone<List<KitchenComment>>(Program.RestaurantConfiguration.Items[this.Code].KitchenComments, new Type[] { typeof(KitchenCommentViewModel), typeof(KitchenCommentItemViewModel) });
+                this.KitchenComments = ObjectCopier.Clone<List<KitchenComment>>(Program.RestaurantConfiguration.Items[this.Code].KitchenComments, new Type[] { typeof(KitchenCommentViewModel), typeof(KitchenCommentItemViewModel) });
                 
                 // The dialog edits this item's own copy, so the shared configuration list keeps
                 // its original selections.
