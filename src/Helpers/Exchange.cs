@@ -185,7 +185,11 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
             }
             if (bVenteComptoir)
             {
-                XElement root = XElement.Load(path);
+                // Read through a stream, as LoadConfiguration does: a path string would be taken
+                // as a URI, which Mono resolves without the share's leading backslashes.
+                XElement root;
+                using (StreamReader streamReader = new StreamReader(path))
+                    root = XElement.Load(streamReader);
                 if (root != null)
                 {
                     // An explicit cast of a missing "errorcode" element to int throws, so the
@@ -365,7 +369,9 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
             {
                 try
                 {
-                    XDocument document = XDocument.Load(Path.Combine(Exchange.InputTablePath, table.Code + ".xml"));
+                    XDocument document;
+                    using (StreamReader streamReader = new StreamReader(Path.Combine(Exchange.InputTablePath, table.Code + ".xml")))
+                        document = XDocument.Load(streamReader);
                     XElement root = document.Element("root");
                     XElement piece = root.Element("Piece");
                     String currentTable = (string)piece.Element("Table");
@@ -591,7 +597,9 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
             {
                 try
                 {
-                    XDocument document = XDocument.Load(Path.Combine(Exchange.InputTablePath, table.Code + ".xml"));
+                    XDocument document;
+                    using (StreamReader streamReader = new StreamReader(Path.Combine(Exchange.InputTablePath, table.Code + ".xml")))
+                        document = XDocument.Load(streamReader);
 
                     XElement root = document.Element("root");
                     XElement piece = root.Element("Piece");

@@ -394,11 +394,11 @@ namespace Prise_de_commande_PRIVIVAN.View {
           TicketViewModel.ShowTicket();
           return;
         }
-        // Needs a public parameterless constructor; Show is called through reflection, and this
-        // form closes only when a Show method is found.
+        // Needs a public parameterless constructor; the parameterless Show is called through
+        // reflection, and this form closes only when it is found.
         object objForm = Activator.CreateInstance(form);
         if (objForm != null) {
-          MethodInfo show = objForm.GetType().GetMethod("Show");
+          MethodInfo show = objForm.GetType().GetMethod("Show", Type.EmptyTypes);
           if (show != null) {
             show.Invoke(objForm, new object[] { });
             ShowPreviousFormOnClose = false;

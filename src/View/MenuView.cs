@@ -160,8 +160,10 @@ namespace Prise_de_commande_PRIVIVAN.View
 				// The follow caption for that level is used when configured, otherwise a generic
 				// label with the level number.
 				var page = new TabPage { Text = follow ?? "A Suivre " + lv, Name = "TabPage" + lv };
-				CreateControlsPage(page, lv);
+				// The page joins the form before its lists are bound, so their DataSource finds
+				// the form's binding context.
 				tabControl1.Controls.Add(page);
+				CreateControlsPage(page, lv);
 
 			}
 			// Handlers are attached only after all pages exist; binding DataSource during page

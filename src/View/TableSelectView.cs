@@ -578,6 +578,11 @@ namespace Prise_de_commande_PRIVIVAN.View
         {
             new MenuTableView().Show();
             this.Hide();
+            // A hidden form is no longer the active one. Under Mono it can stay marked active
+            // (after a modal dialog, or when the new window takes the focus first), and would
+            // then not raise Activated when it is shown again.
+            Message deactivate = Message.Create(this.Handle, 0x0006 /* WM_ACTIVATE */, IntPtr.Zero /* WA_INACTIVE */, IntPtr.Zero);
+            this.WndProc(ref deactivate);
         }
 
         protected override void CreateControls()

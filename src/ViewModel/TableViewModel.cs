@@ -418,17 +418,16 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
 		{
 			try
 			{
-				// Lock files are named "<table>.<device>.lock"; this keeps those held by other
-				// devices. The split uses the first dot of the full path, so a dot in the
-				// directory name shifts it.
+				// Lock files are named "<table>.<device>.lock"; this keeps the table codes of those
+				// held by other devices.
 				return (from file in Directory.GetFiles(Program.LockDirectory, "*.*.lock")
 						select new
 						{
 							filePath = file,
 							FileName = Path.GetFileNameWithoutExtension(file)
 						} into e
-						where e.filePath.Substring(e.filePath.IndexOf('.') + 1) != Program.Options.DeviceID.ToString()
-						select e.filePath.Substring(0, e.filePath.IndexOf('.'))).ToArray();
+						where e.FileName.Substring(e.FileName.IndexOf('.') + 1) != Program.Options.DeviceID.ToString()
+						select e.FileName.Substring(0, e.FileName.IndexOf('.'))).ToArray();
 			}
 			catch (IOException e)
 			{
@@ -446,14 +445,14 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
 		{
 			try
 			{
-				// Returns full paths without the .xml extension, not bare table codes.
+				// Ticket files are named "<table>.xml"; this returns the table codes.
 				return (from file in Directory.GetFiles(Program.LockDirectory, "*.xml")
 						select new 
 						{ 
 							filePath = file,
 							FileName = Path.GetFileName(file)
 						} into e
-						select e.filePath.Substring(0 , e.filePath.LastIndexOf('.'))).ToArray();
+						select e.FileName.Substring(0 , e.FileName.LastIndexOf('.'))).ToArray();
 			}
 			catch (IOException e)
 			{
@@ -479,8 +478,8 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
 							   filePath = file,
 							   FileName = Path.GetFileNameWithoutExtension(file)
 						   } into e
-						   where e.filePath.Substring(e.filePath.IndexOf('.') + 1) == Program.Options.DeviceID.ToString()
-						   select Program.RestaurantConfiguration.Tables.First(item => item.Code == Path.GetFileNameWithoutExtension(e.filePath)) as TableViewModel).ToArray();
+						   where e.FileName.Substring(e.FileName.IndexOf('.') + 1) == Program.Options.DeviceID.ToString()
+						   select Program.RestaurantConfiguration.Tables.First(item => item.Code == e.FileName.Substring(0, e.FileName.IndexOf('.'))) as TableViewModel).ToArray();
 			}
 			catch (IOException e)
 			{

@@ -58,7 +58,7 @@ namespace Till
 
         private static void Handle(string file)
         {
-            XElement response = XDocument.Load(file).Root;
+            XElement response = Load(file).Root;
             string action = (string)response.Element("action");
             string subaction = (string)response.Element("subaction");
             XElement configuration = response.Element("configuration");
@@ -72,6 +72,16 @@ namespace Till
                 File.Delete(TableFile((string)configuration.Element("tablerepcode")));
             else if (subaction == "Ticket" && (string)configuration.Element("action") == "Remove")
                 RemoveLine(configuration);
+        }
+
+        /// <summary>
+        /// Through a stream: a path string would be taken as a URI, and the share's folder name
+        /// starts with two backslashes.
+        /// </summary>
+        private static XDocument Load(string file)
+        {
+            using (StreamReader reader = new StreamReader(file))
+                return XDocument.Load(reader);
         }
 
         private static string TableFile(string table)
@@ -108,7 +118,7 @@ namespace Till
             else if (follow.HasValue)
                 level = follow.Value + 1;
             else if (File.Exists(TableFile(table)))
-                level = (int)XDocument.Load(TableFile(table)).Root.Element("Piece").Element("Level");
+                level = (int)Load(TableFile(table)).Root.Element("Piece").Element("Level");
 
             string[] childs = order.Elements("childsrepcode").Elements("childrepcode").Select(child => (string)child).ToArray();
             XElement root = new XElement("root",
@@ -150,7 +160,7 @@ namespace Till
             string file = TableFile((string)configuration.Element("tablerepcode"));
             if (!File.Exists(file))
                 return;
-            XDocument document = XDocument.Load(file);
+            XDocument document = Load(file);
             string code = (string)configuration.Element("itemrepcode");
             string menu = (string)configuration.Element("itemmenurepcode") ?? "";
             XElement line = document.Root.Element("Lignes").Elements("Ligne")
