@@ -68,7 +68,7 @@ namespace Prise_de_commande_PRIVIVAN.Model
         public enum FlagResto
         {
             Default = 0x0,
-            ArticleNormal = 0x0,
+            ArticleNormal = 0x0, // a plain article line: no other flag
             ASuivre = 0x1,
             CommentaireCuisineMaitre = 0x2,
             CommentaireCuisine = 0x4,
