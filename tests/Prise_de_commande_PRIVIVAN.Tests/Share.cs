@@ -108,6 +108,17 @@ namespace Prise_de_commande_PRIVIVAN.Tests
                 .Select(file => XElement.Parse(File.ReadAllText(file))).ToArray();
         }
 
+        /// <summary>
+        /// The order element that the table writes for the till.
+        /// </summary>
+        public static XElement Export(TableViewModel table)
+        {
+            var builder = new System.Text.StringBuilder();
+            using (var writer = new System.Xml.XmlTextWriter(new StringWriter(builder)))
+                table.WriteToXml(writer);
+            return XElement.Parse(builder.ToString());
+        }
+
         public static void WriteTicket(string table, int level, params XElement[] lines)
         {
             new XElement("root",

@@ -132,10 +132,7 @@ namespace Prise_de_commande_PRIVIVAN.Tests
             Exchange.LockTable(Share.Table("4"));
 
             Assert.Equal(new[] { "3", "4" }, Share.Requests().Select(r => (string)r.Element("configuration").Element("tablerepcode")).OrderBy(c => c));
-            var builder = new System.Text.StringBuilder();
-            using (var writer = new System.Xml.XmlTextWriter(new StringWriter(builder)))
-                master.WriteToXml(writer);
-            XElement order = XElement.Parse(builder.ToString());
+            XElement order = Share.Export(master);
             Assert.Equal(new[] { "4" }, order.Element("childsrepcode").Elements("childrepcode").Select(c => (string)c));
         }
 

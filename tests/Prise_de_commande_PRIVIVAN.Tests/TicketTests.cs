@@ -98,11 +98,7 @@ namespace Prise_de_commande_PRIVIVAN.Tests
                 table.Ticket.Add(menu);
             }
 
-            var builder = new System.Text.StringBuilder();
-            using (var writer = new System.Xml.XmlTextWriter(new StringWriter(builder)))
-                table.WriteToXml(writer);
-
-            var lines = XElement.Parse(builder.ToString()).Element("items").Elements("item")
+            var lines = Share.Export(table).Element("items").Elements("item")
                 .Select(i => (string)i.Element("name") + "|" + (string)i.Element("level") + "|" + (string)i.Element("quantity") + "|" + (string)i.Element("menu")).ToArray();
             Assert.Equal(new[] { "Entrées|1||", "Menu du jour|0|2|", "Plats|2||", "Saumon grillé|2|1|M1", "Saumon grillé|2|1|M1" }, lines);
         }
