@@ -11,8 +11,6 @@ namespace Prise_de_commande_PRIVIVAN.Controls
     public abstract class DataGridCustomColumnBase : DataGridTextBoxColumn
     {
         private Control hostedControl;
-        private CurrencyManager editSource;
-        private int editRow = -1;
 
         /// <summary>
         /// The grid that receives the hosted control.
@@ -40,8 +38,6 @@ namespace Prise_de_commande_PRIVIVAN.Controls
                 hostedControl = CreateHostedControl();
                 Owner.Controls.Add(hostedControl);
             }
-            editSource = source;
-            editRow = rowNum;
             var property = hostedControl.GetType().GetProperty(GetBoundPropertyName());
             object value = GetColumnValueAtRow(source, rowNum);
             if (value != null && value != DBNull.Value)
@@ -54,12 +50,12 @@ namespace Prise_de_commande_PRIVIVAN.Controls
 
         protected override bool Commit(CurrencyManager dataSource, int rowNum)
         {
-            if (hostedControl == null || !hostedControl.Visible || editSource == null)
+            if (hostedControl == null || !hostedControl.Visible)
                 return true;
-            var column = editSource.GetItemProperties()[MappingName];
+            var column = dataSource.GetItemProperties()[MappingName];
             object value = hostedControl.GetType().GetProperty(GetBoundPropertyName()).GetValue(hostedControl, null);
             Type target = Nullable.GetUnderlyingType(column.PropertyType) ?? column.PropertyType;
-            SetColumnValueAtRow(editSource, editRow, Convert.ChangeType(value, target));
+            SetColumnValueAtRow(dataSource, rowNum, Convert.ChangeType(value, target));
             hostedControl.Visible = false;
             return true;
         }
