@@ -74,7 +74,7 @@ namespace Prise_de_commande_PRIVIVAN.View
 			Point pt = Control.MousePosition;
 
 			if(SystemSettings.Platform == WinCEPlatform.PocketPC)
-				pt = this.PointToClient(pt);
+				pt = DataGridKitchen.PointToClient(pt);
 
 			DataGrid.HitTestInfo p = DataGridKitchen.HitTest(pt.X, pt.Y);
 
@@ -149,7 +149,8 @@ namespace Prise_de_commande_PRIVIVAN.View
 
 						// Cancellations go out only when the header is on CurrentLevel. An older
 						// header just clears its lines locally.
-						if (itemToDelete.Level == Program.OrderConfiguration.Table.Ticket.CurrentLevel)
+						if (itemToDelete.Level == Program.OrderConfiguration.Table.Ticket.CurrentLevel
+							&& Program.OrderConfiguration.Table.Ticket.Items.ContainsKey(itemToDelete.Level))
 						{
 							// envois d'annulation d'article pour un A suivre uniquement sur les A suivre en cours
 							foreach (var item in Program.OrderConfiguration.Table.Ticket.Items[itemToDelete.Level])
@@ -160,8 +161,7 @@ namespace Prise_de_commande_PRIVIVAN.View
 							}
 						}
 
-						// ContainsKey guards against a level that has no list in Items. The
-						// foreach above indexes Items without this guard.
+						// ContainsKey guards against a level that has no list in Items.
 						if (Program.OrderConfiguration.Table.Ticket.Items.ContainsKey(itemToDelete.Level))
 						{
 							Program.OrderConfiguration.Table.Ticket.Items[itemToDelete.Level].RemoveAll(t => !((ItemViewModel)t).IsMenu);

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Prise_de_commande_PRIVIVAN.Controls;
+using Prise_de_commande_PRIVIVAN.Helpers;
 using Prise_de_commande_PRIVIVAN.Model;
 using Prise_de_commande_PRIVIVAN.View;
 using Prise_de_commande_PRIVIVAN.ViewModel;
@@ -139,6 +142,42 @@ namespace Prise_de_commande_PRIVIVAN.Tests
                 Assert.Equal(new[] { "Entrées (en cours)|2", "Salade verte|1", "Salade verte|1", "Plats|1", "Entrecôte|1", "Bleu|" },
                     rows.Select(r => r.Caption + "|" + r.Quantities));
                 Assert.True(rows[5].IsCommentaireCuisine);
+            }
+        }
+
+        [Fact]
+        public void TicketScreen_DeleteLine_TakesTheHeldLine_AndAHeaderOfMenuDishesOnly()
+        {
+            Share.Start();
+            TableViewModel table = Share.Table("3");
+            Share.WriteTicket("3", 2,
+                Share.Line("M1", 8, 0, 1),
+                Share.Line("E1", 0x100, 1, 1, "M1"),
+                Share.Line("P2", 0x100, 2, 1, "M1"));
+            Exchange.UpdateOrder(table);
+            Program.OrderConfiguration.Table = table;
+
+            using (var view = new TicketView())
+            {
+                view.Show();
+                var grid = Find<DataGrid>(view, "DataGridKitchen");
+                // The menu item opens one row under the held line.
+                Action deleteHeld = () =>
+                {
+                    Rectangle cell = grid.GetCellBounds(2, 0);
+                    Cursor.Position = grid.PointToScreen(new Point(cell.X + 5, cell.Y + cell.Height / 2));
+                    Share.Call(view, "delete_row", null, EventArgs.Empty);
+                };
+                Func<string[]> rows = () => ((List<ItemViewModel>)grid.DataSource).Select(r => r.Caption).ToArray();
+                Assert.Equal(new[] { "Entrées", "Salade verte", "Plats (en cours)", "Saumon grillé" }, rows());
+
+                deleteHeld();
+                Assert.Equal(new[] { "Entrées", "Plats (en cours)", "Saumon grillé" }, rows());
+                XElement request = Share.Requests().Single().Element("configuration");
+                Assert.Equal("Remove|E1|M1", (string)request.Element("action") + "|" + (string)request.Element("itemrepcode") + "|" + (string)request.Element("itemmenurepcode"));
+
+                deleteHeld();
+                Assert.Equal(new[] { "Entrées", "Plats (en cours)" }, rows());
             }
         }
 
