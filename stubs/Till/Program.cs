@@ -69,7 +69,11 @@ namespace Till
             else if (subaction == "Table")
                 LockUnlock((string)configuration.Element("tablerepcode"), (string)configuration.Element("deviceID"), (string)configuration.Element("action"));
             else if (subaction == "Ticket" && (string)configuration.Element("action") == "Delete")
+            {
+                // The cancelling device sends no unlock: its lock goes with the ticket.
                 File.Delete(TableFile((string)configuration.Element("tablerepcode")));
+                LockUnlock((string)configuration.Element("tablerepcode"), (string)configuration.Element("deviceID"), "Unlock");
+            }
             else if (subaction == "Ticket" && (string)configuration.Element("action") == "Remove")
                 RemoveLine(configuration);
         }
