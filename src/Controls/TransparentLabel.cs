@@ -32,12 +32,12 @@ namespace Prise_de_commande_PRIVIVAN.Controls
             {
                 alignment = value;
                 // Only the three Top values update the format; any other alignment is stored but
-                // keeps the previous format settings.
+                // keeps the previous format settings. All three put the text at the top.
                 switch (alignment)
                 {
                     case ContentAlignment.TopRight:
                         format.Alignment = StringAlignment.Far;
-                        format.LineAlignment = StringAlignment.Far;
+                        format.LineAlignment = StringAlignment.Near;
                         break;
                     case ContentAlignment.TopLeft:
                         format.Alignment = StringAlignment.Near;
@@ -45,7 +45,7 @@ namespace Prise_de_commande_PRIVIVAN.Controls
                         break;
                     case ContentAlignment.TopCenter:
                         format.Alignment = StringAlignment.Center;
-                        format.LineAlignment = StringAlignment.Center;
+                        format.LineAlignment = StringAlignment.Near;
                         break;
                 }
             }
@@ -55,8 +55,8 @@ namespace Prise_de_commande_PRIVIVAN.Controls
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            // Text is drawn only after OnPaintBackground has found an IControlBackground parent;
-            // otherwise only the off-screen bitmap is filled.
+            // Without an IControlBackground parent the off-screen bitmap is filled first; the
+            // text is drawn in both cases.
             if (!this.HasBackground)
             {
                 // Created once at the first client size and not recreated on resize. A zero width
@@ -70,19 +70,23 @@ namespace Prise_de_commande_PRIVIVAN.Controls
                     gOff.FillRectangle(bTrans, ClientRectangle);
                 }
             }
-            else
+            using (SolidBrush b = new SolidBrush(ForeColor))
             {
-                using (SolidBrush b = new SolidBrush(ForeColor))
-                {
-                    // The layout rectangle is the whole control, so alignment is relative to the
-                    // full label.
-                    e.Graphics.DrawString(Text,
-                        Font,
-                        b,
-                        new RectangleF(0, 0, Width, Height),
-                        format);
-                }
+                // The layout rectangle is the whole control, so alignment is relative to the
+                // full label.
+                e.Graphics.DrawString(Text,
+                    Font,
+                    b,
+                    new RectangleF(0, 0, Width, Height),
+                    format);
             }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && off_screen != null)
+                off_screen.Dispose();
+            base.Dispose(disposing);
         }
     }
 }

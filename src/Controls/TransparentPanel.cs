@@ -31,6 +31,14 @@ namespace Prise_de_commande_PRIVIVAN.Controls
 					}
 				}
 			}
+			base.OnPaint(e);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && off_screen != null)
+				off_screen.Dispose();
+			base.Dispose(disposing);
 		}
 
 		protected override void OnPaintBackground(PaintEventArgs e)

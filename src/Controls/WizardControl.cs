@@ -201,11 +201,20 @@ namespace Prise_de_commande_PRIVIVAN.Controls
     }
 
     /// <summary>
-    /// Step buttons add their height to the panel's current height, not to a fixed base. A step
-    /// with no buttons resets the height to 52 and removes the first child Panel.
+    /// The height goes back to 52 and the previous step's buttons (the first child Panel) are
+    /// removed; a step with buttons then adds their height and its panel.
     /// </summary>
     private void MountStepButtons(WizardUserControl aStep)
     {
+      ControlPanel.Height = 52;
+      for (int i = 0; i < ControlPanel.Controls.Count; i++)
+      {
+        if (ControlPanel.Controls[i] is Panel)
+        {
+          ControlPanel.Controls.Remove(ControlPanel.Controls[i]);
+          break;
+        }
+      }
       if (aStep.UserButtons.Controls.Count > 0)
       {
         ControlPanel.Height = ControlPanel.Height + aStep.UserButtons.Height;
@@ -214,18 +223,6 @@ namespace Prise_de_commande_PRIVIVAN.Controls
         userPanel.Dock = DockStyle.Top;
         userPanel.Visible = true;
         ControlPanel.Controls.Add(userPanel);
-      }
-      else
-      {
-        ControlPanel.Height = 52;
-        for (int i = 0; i < ControlPanel.Controls.Count; i++)
-        {
-          if (ControlPanel.Controls[i] is Panel)
-          {
-            ControlPanel.Controls.Remove(ControlPanel.Controls[i]);
-            break;
-          }
-        }
       }
     }
 
@@ -290,11 +287,16 @@ namespace Prise_de_commande_PRIVIVAN.Controls
 
     }
 
+    /// <summary>
+    /// The current step goes with the others, so the buttons show that no step is left.
+    /// </summary>
     public void ClearSteps()
     {
       if ((Steps == null))
         return;
       Steps.Clear();
+      _CurrentWizardUserControl = null;
+      CheckButtons();
     }
 
     private void aStep_AllowNextChanged(object sender, EventArgs e)
@@ -399,8 +401,8 @@ namespace Prise_de_commande_PRIVIVAN.Controls
     }
 
     /// <summary>
-    /// DoBeforeNext can veto. The last step, or a finish step clicked by hand, raises Finishing
-    /// instead of moving forward.
+    /// DoBeforeNext can veto. The last step, a current step no longer in the list, or a finish
+    /// step clicked by hand, raises Finishing instead of moving forward.
     /// </summary>
     private void HandleWizardNextEvent(bool IsAutoNextTriggered)
     {
@@ -414,7 +416,7 @@ namespace Prise_de_commande_PRIVIVAN.Controls
 
       if (CurrentWizardUserControl.DoBeforeNext())
       {
-        if (currentStepIndex == (Steps.Count - 1) || (CurrentWizardUserControl.IsFinish && !IsAutoNextTriggered))
+        if (currentStepIndex >= (Steps.Count - 1) || (CurrentWizardUserControl.IsFinish && !IsAutoNextTriggered))
         {
           if (Finishing != null)
             Finishing(this, new EventArgs());

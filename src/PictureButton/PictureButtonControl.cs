@@ -123,29 +123,30 @@ namespace PictureButton
         }
 
         /// <summary>
-        /// Restores the image saved on press. Nothing happens if no press image was ever shown.
+        /// Restores the image saved on press, once. Nothing happens if no press image was shown.
         /// </summary>
         private void PictureButtonControl_MouseUp(object sender, MouseEventArgs e)
         {
             if (this._ButtonImage != null)
             {
                 this.pictureBox1.Image = _ButtonImage;
+                this._ButtonImage = null;
                 this.Refresh();
             }
         }
 
         /// <summary>
         /// Forwarded so that presses on the picture also run this control's own image-swap handlers
-        /// and reach the control's subscribers.
+        /// and reach the control's subscribers, at the point in this control's coordinates.
         /// </summary>
         private void pictureBox1_MouseDown(object sender, MouseEventArgs e)
         {
-            this.OnMouseDown(e);
+            this.OnMouseDown(new MouseEventArgs(e.Button, e.Clicks, e.X + pictureBox1.Left, e.Y + pictureBox1.Top, e.Delta));
         }
 
         private void pictureBox1_MouseUp(object sender, MouseEventArgs e)
         {
-            this.OnMouseUp(e);
+            this.OnMouseUp(new MouseEventArgs(e.Button, e.Clicks, e.X + pictureBox1.Left, e.Y + pictureBox1.Top, e.Delta));
         }
 
         /// <summary>
