@@ -252,8 +252,8 @@ namespace Prise_de_commande_PRIVIVAN
 
         private static bool ShowOptions()
         {
-            // First run with no saved options: the options dialog is shown. If it is cancelled,
-            // startup continues only in demo mode.
+            // First run with no saved options: the options dialog is shown. If it is cancelled, or
+            // a restart is asked, startup continues only in demo mode.
             if (!File.Exists(OptionsPath))
             {
                 if (!ShowAndSaveOptions(true))
@@ -262,7 +262,9 @@ namespace Prise_de_commande_PRIVIVAN
             else
             {
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(Options));
-                Options data = (Options)xmlSerializer.Deserialize((TextReader)new StreamReader(OptionsPath));
+                Options data;
+                using (StreamReader streamReader = new StreamReader(OptionsPath))
+                    data = (Options)xmlSerializer.Deserialize((TextReader)streamReader);
                 // Copies every property with a matching name from the deserialized object onto the
                 // shared singleton, so anything holding the singleton sees the loaded values.
                 var src = from tmpProperty in data.GetType().GetProperties()
@@ -285,7 +287,8 @@ namespace Prise_de_commande_PRIVIVAN
 
         /// <summary>
         /// The parameter is not read. Reset depends on the DemoMode property, so outside demo mode
-        /// accepting the dialog saves the options and asks for a restart.
+        /// accepting the dialog saves the options and asks for a restart; the result is then false,
+        /// so the caller stops too.
         /// </summary>
         public static bool ShowAndSaveOptions(bool demoMode)
         {
@@ -332,7 +335,7 @@ namespace Prise_de_commande_PRIVIVAN
                 
                 Application.Exit();
             }
-            return result;
+            return result && !reset;
         }
 
         public static bool LoadConfiguration(string path)
@@ -346,8 +349,7 @@ namespace Prise_de_commande_PRIVIVAN
                     {
                         // Any required element that is missing makes Element() return null, and
                         // the next member access throws NullReferenceException. The catch below
-                        // reports a parsing error, but whatever was added before that point stays
-                        // loaded, and the method still returns true.
+                        // reports a parsing error, and the method returns false.
                         XElement root = XElement.Load(reader);
                         XElement preferences = root.Element("Folder").Element("Preferences");
                         // A ShowCulteries value of 0 turns the dialog on, and any other value
@@ -453,8 +455,8 @@ namespace Prise_de_commande_PRIVIVAN
                                              select new
                                              {
                                                  Code = g.Key,
-                                                 Components = from item in RestaurantConfiguration.Items
-                                                              from grouping in g
+                                                 Components = from grouping in g
+                                                              from item in RestaurantConfiguration.Items
                                                               where item.Code == grouping.Element("Component").Value
                                                               select item,
                                                  Item = RestaurantConfiguration.Items.Where(item => item.Code == g.Key).FirstOrDefault()
@@ -585,6 +587,7 @@ namespace Prise_de_commande_PRIVIVAN
                     {
                         Logger.Log(ex);
                         MessageBox.Show(StringsRessources.ConfigParsingError);
+                        return false;
                     }
                     reader.Close();
                     streamReader.Close();

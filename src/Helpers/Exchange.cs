@@ -441,23 +441,26 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
                                                     item.Selected = true;
                                                     // The key is the comment's position in the caption.
                                                     // A caption that appears in two catalogue items
-                                                    // makes Add throw on the duplicate key.
-                                                    tabKitchenComment.Add(Array.IndexOf(commentaires, item.Caption), kitchenComment.Items);
+                                                    // keeps the last group that holds it.
+                                                    tabKitchenComment[Array.IndexOf(commentaires, item.Caption)] = kitchenComment.Items;
                                                 }
                                             }
                                         }
                                         // Caption parts that match no catalogue entry are
                                         // free-text comments. They are attached next to the
-                                        // nearest matched comment before them, or spread over the
-                                        // groups when nothing matched.
+                                        // nearest matched comment before them (after them when
+                                        // none comes before), or spread over the groups when
+                                        // nothing matched.
                                         if (commentaires.Length > tabKitchenComment.Count)
                                         {
-                                            for (Int32 i = 0; i < tabKitchenComment.Count; i++)
+                                            for (Int32 i = 0; i < commentaires.Length && tabKitchenComment.Count > 0; i++)
                                             {
                                                 if (!tabKitchenComment.ContainsKey(i))
                                                 {
-                                                    var max = tabKitchenComment.Where(t => t.Key < i).Select(t => t.Key).Max();
-                                                    var min = tabKitchenComment.Where(t => t.Key > i).Select(t => t.Key).Min();
+                                                    var max = tabKitchenComment.Where(t => t.Key < i).Select(t => t.Key).DefaultIfEmpty(-1).Max();
+                                                    var min = tabKitchenComment.Where(t => t.Key > i).Select(t => t.Key).DefaultIfEmpty(-1).Min();
+                                                    if (max == -1)
+                                                        max = min;
                                                     tabKitchenComment[max].Add(new KitchenCommentItemViewModel()
                                                     {
                                                         Caption = commentaires[i],
@@ -530,17 +533,14 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
                                     // A line naming a Menu is a component of that menu. It is
                                     // attached to the first menu instance in the ticket that does
                                     // not already hold this item code, so repeated menus each get
-                                    // their own component.
+                                    // their own component; with no such menu it is left out.
                                     if (!String.IsNullOrEmpty(menu))
                                     {
                                         var level = gettedItem.Level;
                                         gettedItem.Menu = menu;
-                                        // DefaultIfEmpty yields a single null when no menu
-                                        // matches, and the loop below then dereferences it.
                                         var parentItems = table.Ticket.Items
                                             .SelectMany(values => values.Value.Cast<ItemViewModel>())
                                             .Where(items => items.Code == menu)
-                                            .DefaultIfEmpty()
                                             .ToList();
 
                                         for (int i = 0; i < parentItems.Count; i++)

@@ -243,9 +243,11 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
 				else if ((i.Item.CafeFlag & Model.Item.FlagResto.ASuivre) != Model.Item.FlagResto.ASuivre)
 				{
 					// Non-menu quantities add up, with a null quantity counted as 0, e.g. 2 + null
-					// + 1 gives 3.
-					i.Item.Quantities = (uint)i.Items.Sum(it => it.Quantities ?? 0);
-					ticketByLevel.Items[i.Item.Level].Add(i.Item);
+					// + 1 gives 3. The sum goes on a copy, so the ticket's own lines keep theirs.
+					ItemViewModel line = i.Item.Clone();
+					line.KitchenComments = i.Item.KitchenComments;
+					line.Quantities = (uint)i.Items.Sum(it => it.Quantities ?? 0);
+					ticketByLevel.Items[i.Item.Level].Add(line);
 				}
 			}
 

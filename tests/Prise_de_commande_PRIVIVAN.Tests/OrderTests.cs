@@ -48,6 +48,7 @@ namespace Prise_de_commande_PRIVIVAN.Tests
             Assert.Null(order.Element("follow"));
             var items = order.Element("items").Elements("item").Select(i => (string)i.Element("name") + "|" + (string)i.Element("quantity") + "|" + (string)i.Element("resto")).ToArray();
             Assert.Equal(new[] { "Entrées||1", "Salade verte|2|0", "Plats||1", "Entrecôte|1|2", "Saignant||4" }, items);
+            Assert.All(table.Ticket.Cast<ItemViewModel>().Where(i => i.Code == "E1"), salad => Assert.Equal(1u, salad.Quantities));
         }
 
         [Fact]

@@ -58,9 +58,33 @@ namespace Prise_de_commande_PRIVIVAN.Tests
             Assert.Equal(new[] { "E1" }, items[0].Components.Select(c => c.Code));
             Assert.Equal(new[] { "E1" }, items[1].Components.Select(c => c.Code));
             Assert.True(items[2].IsPrinted);
-            Assert.Equal("Saignant - Frites", items[2].KitchenCommentFormated);
+            Assert.Equal("Saignant - Frites - sans sel", items[2].KitchenCommentFormated);
             Assert.Equal(2, table.Ticket.CurrentLevel);
             Assert.Equal("1", table.CurrentWaiter.Code);
+        }
+
+        [Fact]
+        public void TillTicket_FreeTextFirst_ACaptionInTwoGroups_ADishBeforeItsMenu_StillLoad()
+        {
+            Share.Start();
+            TableViewModel table = Share.Table("1");
+            Share.WriteTicket("1", 1,
+                Share.Line("E1", 0x100, 1, 1, "M1"),
+                Share.Line("M1", 8, 0, 1),
+                Share.Line("P1", 2, 2, 1),
+                Share.Line("", 4, 0, 0, caption: "sans sel@Saignant"));
+
+            Exchange.UpdateOrder(table);
+
+            ItemViewModel[] items = table.Ticket.Cast<ItemViewModel>().Where(i => !i.IsASuivre).ToArray();
+            Assert.Equal(new[] { "M1", "P1" }, items.Select(i => i.Code));
+            Assert.Null(items[0].Components);
+            Assert.Equal("Saignant - sans sel", items[1].KitchenCommentFormated);
+
+            Program.RestaurantConfiguration.Items["P1"].KitchenComments[1].Items.Add(new KitchenCommentItemViewModel { Caption = "Saignant", Order = 9 });
+            Exchange.UpdateOrder(table);
+
+            Assert.Equal("Saignant - sans sel - Saignant", ((ItemViewModel)table.Ticket.Get("P1")).KitchenCommentFormated);
         }
 
         [Fact]
