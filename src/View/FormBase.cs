@@ -268,6 +268,15 @@ namespace Prise_de_commande_PRIVIVAN.View {
       base.OnClosed(e);
     }
 
+    /// <summary>
+    /// The screen-sized background bitmap goes with the form.
+    /// </summary>
+    protected override void Dispose(bool disposing) {
+      base.Dispose(disposing);
+      if (disposing && background != null)
+        background.Dispose();
+    }
+
     protected override void OnLoad(EventArgs e) {
       base.OnLoad(e);
 

@@ -281,8 +281,8 @@ namespace Prise_de_commande_PRIVIVAN.View
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
             // Returning to the previous form is refused while the connection check fails, which
-            // keeps the waiter on this table.
-            if (ShowPreviousFormOnClose && !Exchange.ConnectionStatus(true))
+            // keeps the waiter on this table; an order already sent or cancelled is not kept.
+            if (ShowPreviousFormOnClose && Program.OrderConfiguration.Table != null && !Exchange.ConnectionStatus(true))
             {
                 e.Cancel = true;
             }
@@ -350,7 +350,7 @@ namespace Prise_de_commande_PRIVIVAN.View
                 var ticket = ((TicketViewModel)table.Ticket).FlatTicket();
 
                 // Saved so every failure path below can put the ticket back on the level it had
-                // before the send.
+                // before the send, and take the printing mark off again.
                 int currentLevel = Program.OrderConfiguration.Table.Ticket.CurrentLevel;
 
                 // FirstOrDefault gives 0 when no level at or after the current one still holds
@@ -408,6 +408,7 @@ namespace Prise_de_commande_PRIVIVAN.View
                     }
                     else
                     {
+                        table.IsPrinting = false;
                         Program.OrderConfiguration.Table.Ticket.CurrentLevel = currentLevel;
                         MessageBox.Show(StringsRessources.AccessError);
                     }
@@ -415,16 +416,19 @@ namespace Prise_de_commande_PRIVIVAN.View
                 catch (PRIVIVANSaleNotOpenException)
                 {
                     MessageBox.Show(StringsRessources.FrontNotOpen);
+                    table.IsPrinting = false;
                     Program.OrderConfiguration.Table.Ticket.CurrentLevel = currentLevel;
                 }
                 catch (PRIVIVANNetworkErrorException)
                 {
                     MessageBox.Show(StringsRessources.ConnectionLost);
+                    table.IsPrinting = false;
                     Program.OrderConfiguration.Table.Ticket.CurrentLevel = currentLevel;
                 }
                 catch (UnauthorizedAccessException)
                 {
                     MessageBox.Show(StringsRessources.AccessError);
+                    table.IsPrinting = false;
                     Program.OrderConfiguration.Table.Ticket.CurrentLevel = currentLevel;
                 }
             }
@@ -500,10 +504,12 @@ namespace Prise_de_commande_PRIVIVAN.View
                         }
                     }
 
-                    // The ticket is dropped only when the send succeeds; the current order is
-                    // cleared either way.
+                    // The ticket and the current order are dropped only when the send succeeds;
+                    // a refused send goes through the access error below.
                     Program.OrderConfiguration.Table.Ticket = null;
                 }
+                else
+                    throw new UnauthorizedAccessException();
 
                 Program.OrderConfiguration.Table = null;
             }

@@ -175,7 +175,7 @@ namespace Prise_de_commande_PRIVIVAN.View
 
 			}
 			// When editing, previous picks are restored: each component of the master is repeated
-			// once per unit of its stored quantity.
+			// once per unit of its stored quantity, each time as a clone, like a new pick.
 			if (DeleteOld)
 			{
 				foreach (var keyValuePair in Mapping)
@@ -187,7 +187,7 @@ namespace Prise_de_commande_PRIVIVAN.View
 						{
 							for (uint j = 0; j < ItemMaster.Components[item.Code].Quantities; ++j)
 							{
-								keyValuePair.Value.Items.Add(item);
+								keyValuePair.Value.Items.Add(item.Clone());
 							}
 						}
 					}

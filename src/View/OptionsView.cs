@@ -107,10 +107,11 @@ namespace Prise_de_commande_PRIVIVAN.View
 		{
 			if (!Program.DemoMode)
 			{
-				// Moving focus from ServerName to ShareName makes ServerName validate, and the
-				// last box checked decides the result.
+				// Moving focus from ServerName to ShareName makes ServerName validate, and back
+				// makes ShareName validate; an empty box keeps the focus, so its result stays.
 				this.ServerName.Focus();
 				this.ShareName.Focus();
+				this.ServerName.Focus();
 				return this.CanExit;
 			}
 			// Always true on this branch.

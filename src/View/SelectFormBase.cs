@@ -42,9 +42,9 @@ namespace Prise_de_commande_PRIVIVAN.View
             // StartX is set from SpaceHeight here.
             StartX = SpaceHeight;
             // A subclass may set Container before loading to put the buttons elsewhere; otherwise
-            // the form's own controls are used.
+            // the content panel's controls are used, so the form keeps its panels.
             if (Container == null)
-                Container = Controls;
+                Container = ContentPanel.Controls;
             OnCreateControls();
         }
 

@@ -67,9 +67,13 @@ namespace Prise_de_commande_PRIVIVAN.View
             this.RefreshTable = true;
         }
 
+        /// <summary>
+        /// The refresh waits while a group of tables is being built, so its links and ticks stay.
+        /// </summary>
         private void timer_Tick(object sender, EventArgs e)
         {
-            UpdateTables(true);
+            if (!AssociateMod)
+                UpdateTables(true);
         }
 
         private void BarBouton_Click(object sender, EventArgs e)
@@ -113,9 +117,11 @@ namespace Prise_de_commande_PRIVIVAN.View
                 if (Exchange.WriteStatus() == Exchange.eFrontStatus.Access)
                 {
                     MessageBox.Show(StringsRessources.AccessError);
+                    // Without write access to the share the counter sale could not be sent, so it
+                    // does not open.
+                    return;
                 }
 
-                // The access message is only a warning; the counter sale still opens afterwards.
                 button_Click(sender, e);
             }
         }
@@ -310,7 +316,7 @@ namespace Prise_de_commande_PRIVIVAN.View
                 {
                     // If the open is refused, the check box the waiter just ticked is unchecked
                     // again so it does not show a join that did not happen.
-                    if (!OpenTable(buttonSender.Data as TableViewModel, ck != null ? ck.Checked : false) && ck != null && ck.Checked)
+                    if (!OpenTable(buttonSender.Data as TableViewModel, ck != null ? ck.Checked : (bool?)null) && ck != null && ck.Checked)
                         ck.Checked = false;
                 }
                 catch (PRIVIVANNetworkErrorException)
@@ -685,7 +691,7 @@ namespace Prise_de_commande_PRIVIVAN.View
                 }
 
                 // Every ticket and association is dropped before reloading, so joins that were
-                // never sent are lost on each refresh, including the one-minute timer tick.
+                // never sent are lost on each refresh; the one-minute tick waits for them.
                 table.Ticket = null;
 
                 //Libérer des tables associés

@@ -127,6 +127,38 @@ namespace Prise_de_commande_PRIVIVAN.Tests
         }
 
         [Fact]
+        public void Bill_RefusedByTheShare_KeepsTheTableOpenOnItsCourse()
+        {
+            Share.Start();
+            TableViewModel table = Share.Open("1", "E1");
+            Directory.Delete(Share.In, true);
+
+            string[] messages = Share.Messages(() => Assert.Throws<UnauthorizedAccessException>(() => MenuTableView.CloseTable()));
+
+            Assert.Equal(new[] { Resources.Strings.AccessError }, messages);
+            Assert.Same(table, Program.OrderConfiguration.Table);
+            Assert.Equal(1, table.Ticket.CurrentLevel);
+            Assert.False(table.IsPrinting);
+        }
+
+        [Fact]
+        public void MenuScreen_ClosesWithoutTheConnectionCheckOnceTheOrderIsGone()
+        {
+            Share.Start();
+            Share.Open("1", "E1");
+            using (var view = new MenuTableView())
+            {
+                Share.Call(view, "OnActivated", EventArgs.Empty);
+                Program.OrderConfiguration.Table = null;
+                File.Delete(Path.Combine(Share.Out, "SalesScreen"));
+                var closing = new System.ComponentModel.CancelEventArgs();
+
+                Assert.Empty(Share.Messages(() => Share.Call(view, "OnClosing", closing)));
+                Assert.False(closing.Cancel);
+            }
+        }
+
+        [Fact]
         public void CancelTicket_AndCancelLine_AskTheTillToDeleteThem()
         {
             Share.Start();

@@ -122,6 +122,20 @@ namespace Prise_de_commande_PRIVIVAN.Tests
             Assert.Equal(new[] { "E2", "P2" }, menus[0].Components.Select(c => c.Code).OrderBy(c => c));
             Assert.Equal(new[] { "E1" }, menus[1].Components.Select(c => c.Code));
             Assert.Equal(3, ((TicketViewModel)table.Ticket).FlatTicket().Cast<ItemViewModel>().Count(i => !i.IsASuivre));
+
+            ItemViewModel edited = Share.Item("M1");
+            edited.Quantities = 2;
+            edited.Components = new GenericsData<Item> { Share.Item("P2") };
+            edited.Components["P2"].Quantities = 2;
+            var edit = new MenuView(edited, true);
+            edit.Show();
+            edit.DialogResult = DialogResult.OK;
+            edit.Close();
+
+            Item[] dishes = table.Ticket.Items[1].Cast<ItemViewModel>().SelectMany(m => m.Components).ToArray();
+            Assert.Equal(new[] { "P2", "P2" }, dishes.Select(d => d.Code));
+            Assert.NotSame(dishes[0], dishes[1]);
+            Assert.Equal(0, Program.RestaurantConfiguration.Items["M1"].Components["P2"].MenuLevel);
         }
 
         [Fact]

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Xml.Serialization;
 using Prise_de_commande_PRIVIVAN;
@@ -162,6 +164,31 @@ namespace Prise_de_commande_PRIVIVAN.Tests
             });
             thread.Start();
             return thread;
+        }
+
+        /// <summary>
+        /// Runs the action while a timer closes every modal window that it opens, as a waiter
+        /// dismissing it would, and returns the texts of the message boxes among them.
+        /// </summary>
+        public static string[] Messages(Action action)
+        {
+            var texts = new List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Modal && form.Visible).ToArray())
+                    {
+                        FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        if (text != null)
+                            texts.Add((string)text.GetValue(form));
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return texts.ToArray();
         }
 
         public static object Call(object target, string method, params object[] args)

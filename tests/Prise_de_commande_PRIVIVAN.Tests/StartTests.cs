@@ -12,7 +12,7 @@ namespace Prise_de_commande_PRIVIVAN.Tests
     public class StartTests
     {
         [Fact]
-        public void OptionsView_RefusesAnEmptyServerInRed()
+        public void OptionsView_RefusesAnEmptyServerOrShareInRed()
         {
             using (var view = new OptionsView(new Options()))
             {
@@ -26,6 +26,15 @@ namespace Prise_de_commande_PRIVIVAN.Tests
 
                 server.Text = "srv";
                 Assert.True(view.Validate());
+            }
+
+            using (var view = new OptionsView(new Options { ServerName = "srv" }))
+            {
+                view.Show();
+                view.Controls.Find("ServerName", true)[0].Focus();
+
+                Assert.False(view.Validate());
+                Assert.Equal(Color.Red, view.Controls.Find("ShareName", true)[0].BackColor);
             }
         }
 

@@ -137,6 +137,38 @@ namespace Prise_de_commande_PRIVIVAN.Tests
         }
 
         [Fact]
+        public void TableScreen_AGroupBeingBuiltKeepsItsLinksOverTheMinuteRefresh()
+        {
+            Share.Start();
+            using (var view = new TableSelectView())
+            {
+                var toggle = Share.Field<Controls.PRIVIVANCheckBox>(view, "TableAssociationBouton");
+                toggle.Checked = true;
+                Share.Call(view, "TableAssociationBouton_Click", toggle, EventArgs.Empty);
+                Share.Call(view, "OpenTable", Share.Table("3"), true);
+                Share.Call(view, "OpenTable", Share.Table("4"), true);
+
+                Share.Call(view, "timer_Tick", null, EventArgs.Empty);
+
+                Assert.Equal("3", Share.Table("4").TableMaster);
+            }
+        }
+
+        [Fact]
+        public void CounterSale_WithoutWriteAccessToTheShare_SaysSoAndDoesNotOpen()
+        {
+            Share.Start();
+            Directory.Delete(Share.In, true);
+            using (var view = new TableSelectView())
+            {
+                var counter = Share.Field<Controls.PRIVIVANButton>(view, "BarBouton");
+
+                Assert.Equal(new[] { Resources.Strings.AccessError }, Share.Messages(() => Share.Call(view, "BarBouton_Click", counter, EventArgs.Empty)));
+                Assert.Null(Program.OrderConfiguration.Table);
+            }
+        }
+
+        [Fact]
         public void CoversPanel_SumsLinkedTables_AndAcceptsOnlyAPositiveNumber()
         {
             Share.Start();
