@@ -303,8 +303,8 @@ namespace Prise_de_commande_PRIVIVAN.View
 
             if (Program.OrderConfiguration.Table != null)
             {
-                // Follow needs a level still to send, a ticket not in closing state (-1), and
-                // right 298, checked in that order.
+                // Follow needs a level still to send, a ticket not in closing state, and the
+                // right to send the next course, checked in that order.
                 FollowBtn.Enabled = ((TicketViewModel)Program.OrderConfiguration.Table.Ticket).MaxLevel >= Program.OrderConfiguration.Table.Ticket.CurrentLevel;
 
                 if (FollowBtn.Enabled)
@@ -313,7 +313,7 @@ namespace Prise_de_commande_PRIVIVAN.View
                 }
                 if (FollowBtn.Enabled)
                 {
-                    FollowBtn.Enabled = Program.OrderConfiguration.Waiter.HasRight(298);
+                    FollowBtn.Enabled = Program.OrderConfiguration.Waiter.HasRight(eRights.RID_RESTO_LA_SUITE);
                 }
 
                 // Cancelling is only allowed before the second course has started and never on a
@@ -325,12 +325,12 @@ namespace Prise_de_commande_PRIVIVAN.View
                     CancelBtn.Enabled = !(Program.OrderConfiguration.Table.Ticket.CurrentLevel == -1);
                 }
 
-                // The bill needs at least one item on the ticket and right 302.
+                // The bill needs at least one item on the ticket and the right to ask for it.
                 BillBtn.Enabled = Program.OrderConfiguration.Table.Ticket.Items.Count > 0;
 
                 if (BillBtn.Enabled)
                 {
-                    BillBtn.Enabled = Program.OrderConfiguration.Waiter.HasRight(302);
+                    BillBtn.Enabled = Program.OrderConfiguration.Waiter.HasRight(eRights.RID_RESTO_ADDITION);
                 }
             }
 

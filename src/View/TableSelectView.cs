@@ -455,10 +455,10 @@ namespace Prise_de_commande_PRIVIVAN.View
                             if (Program.OrderConfiguration.Table.LastSendResult)
                                 Exchange.UpdateOrder(Program.OrderConfiguration.Table);
 
-                            // Waiters without right 246 may not open a table whose current waiter
-                            // is someone else; the lock is released and the form is told the open
-                            // is finished.
-                            if (!Program.OrderConfiguration.Waiter.HasRight(246) && tableToOpen.CurrentWaiter != null && Program.OrderConfiguration.Waiter.Code != tableToOpen.CurrentWaiter.Code)
+                            // Waiters without the right to open another waiter's table may not
+                            // open a table whose current waiter is someone else; the lock is
+                            // released and the form is told the open is finished.
+                            if (!Program.OrderConfiguration.Waiter.HasRight(eRights.RID_RESTO_ALLOW_SERVEUR_OTHER_TABLE) && tableToOpen.CurrentWaiter != null && Program.OrderConfiguration.Waiter.Code != tableToOpen.CurrentWaiter.Code)
                             {
                                 Exchange.UnlockTable(Program.OrderConfiguration.Table);
                                 MessageBox.Show(string.Format(StringsRessources.TableOpenErrorWaiter, Program.OrderConfiguration.Table.Code, tableToOpen.CurrentWaiter.Code));
