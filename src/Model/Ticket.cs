@@ -64,8 +64,8 @@ namespace Prise_de_commande_PRIVIVAN.Model
 		/// <returns>Sucessfull</returns>
 		public bool Add( Item item )
 		{
-			// Items at level -1 are refused and return false.
-			if ( ( item != null ) && ( item.Level != -1 ) )
+			// Items at the bill level (ADDITION) are refused and return false.
+			if ( ( item != null ) && ( item.Level != ADDITION ) )
 			{
 				if ( !this.Items.ContainsKey( item.Level ) )
 				{

@@ -309,7 +309,7 @@ namespace Prise_de_commande_PRIVIVAN.View
 
                 if (FollowBtn.Enabled)
                 {
-                    FollowBtn.Enabled = !(Program.OrderConfiguration.Table.Ticket.CurrentLevel == -1);
+                    FollowBtn.Enabled = !(Program.OrderConfiguration.Table.Ticket.CurrentLevel == Ticket.ADDITION);
                 }
                 if (FollowBtn.Enabled)
                 {
@@ -322,7 +322,7 @@ namespace Prise_de_commande_PRIVIVAN.View
 
                 if (CancelBtn.Enabled)
                 {
-                    CancelBtn.Enabled = !(Program.OrderConfiguration.Table.Ticket.CurrentLevel == -1);
+                    CancelBtn.Enabled = !(Program.OrderConfiguration.Table.Ticket.CurrentLevel == Ticket.ADDITION);
                 }
 
                 // The bill needs at least one item on the ticket and the right to ask for it.
@@ -467,7 +467,7 @@ namespace Prise_de_commande_PRIVIVAN.View
         }
 
         /// <summary>
-        /// Sends the ticket as a bill with CurrentLevel set to -1, then unlocks the table and
+        /// Sends the ticket as a bill with CurrentLevel set to ADDITION, then unlocks the table and
         /// clears the order. On any failure it restores IsPrinting and the level and rethrows, so
         /// the caller keeps the table open.
         /// </summary>
@@ -478,9 +478,9 @@ namespace Prise_de_commande_PRIVIVAN.View
             try
             {
                 Program.OrderConfiguration.Table.IsPrinting = true;
-                // -1 is the level that marks the ticket as being closed; OnActivated uses the same
-                // value to disable Follow and Cancel.
-                Program.OrderConfiguration.Table.Ticket.CurrentLevel = -1;
+                // ADDITION is the level that marks the ticket as being closed; OnActivated uses
+                // the same value to disable Follow and Cancel.
+                Program.OrderConfiguration.Table.Ticket.CurrentLevel = Ticket.ADDITION;
 
                 if (Exchange.SendOrder(Program.RestaurantConfiguration.Tables[Program.OrderConfiguration.Table.Code], true))
                 {

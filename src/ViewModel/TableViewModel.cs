@@ -67,7 +67,7 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
 				{
 					if (!IsBusy)
 						return Program.OptionsTables.ColorTextFree;
-					else if (Ticket == null || Ticket.CurrentLevel != -1)
+					else if (Ticket == null || Ticket.CurrentLevel != Model.Ticket.ADDITION)
 						return Program.OptionsTables.ColorBusy;
 					else
 						return Program.OptionsTables.ColorToCash;
