@@ -397,16 +397,16 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
                         {
                             var flagResto = (Int32)ligne.Element("FlagResto");
 
-                            // Lines with bit 1 set in FlagResto are skipped entirely.
-                            if ((flagResto & 1) == 1)
+                            // Follow lines (ASuivre) are skipped entirely.
+                            if ((flagResto & (int)Model.Item.FlagResto.ASuivre) != 0)
                             {
                                 continue;
                             }
 
-                            // Bit 4 marks a kitchen comment line. It applies to the last item
-                            // whose flags had bit 2 set, and is ignored when no such item precedes
-                            // it.
-                            if ((flagResto & 4) == 4)
+                            // CommentaireCuisine marks a kitchen comment line. It applies to the
+                            // last item flagged CommentaireCuisineMaitre, and is ignored when no
+                            // such item precedes it.
+                            if ((flagResto & (int)Model.Item.FlagResto.CommentaireCuisine) != 0)
                             {
                                 if (lastMenuItem != null)
                                 {
@@ -511,8 +511,8 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
                                     catch (InvalidCastException)
                                     {
                                     }
-                                    // Bit 4096 marks a line already sent to the kitchen.
-                                    if ((flagResto & 4096) == 4096)
+                                    // Printed marks a line already sent to the kitchen.
+                                    if ((flagResto & (int)Model.Item.FlagResto.Printed) != 0)
                                     {
                                         gettedItem.CafeFlag |= Model.Item.FlagResto.Printed;
                                     }
@@ -524,7 +524,7 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
                                     }
                                     gettedItem.Quantities = (UInt32)ligne.Element("Quantity");
 
-                                    if ((flagResto & 2) == 2)
+                                    if ((flagResto & (int)Model.Item.FlagResto.CommentaireCuisineMaitre) != 0)
                                     {
                                         lastMenuItem = gettedItem;
                                     }

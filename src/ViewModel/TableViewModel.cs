@@ -320,9 +320,9 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
 
 					var comment = item.KitchenCommentFormated;
 
-					// Bit 2 on resto tells that a comment line follows this item.
+					// CommentaireCuisineMaitre on resto tells that a comment line follows this item.
 					if (comment != null)
-						writer.WriteString(((int)item.CafeFlag | 2).ToString());
+						writer.WriteString(((int)(item.CafeFlag | Model.Item.FlagResto.CommentaireCuisineMaitre)).ToString());
 					else
 						writer.WriteString(((int)item.CafeFlag).ToString());
 
@@ -333,7 +333,7 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
 					var commentformated = item.KitchenCommentFormated;
 
 					// The kitchen comment goes out as its own type 2 line right after the item,
-					// with bit 4 set on resto and hyphens swapped for '@'.
+					// with CommentaireCuisine set on resto and hyphens swapped for '@'.
 					if (commentformated != null)
 					{
 						writer.WriteStartElement("item");
@@ -353,7 +353,7 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
 						}
 
 						writer.WriteStartElement("resto");
-						writer.WriteString(((int)item.CafeFlag | 4).ToString());
+						writer.WriteString(((int)(item.CafeFlag | Model.Item.FlagResto.CommentaireCuisine)).ToString());
 						writer.WriteEndElement();
 
 						writer.WriteEndElement();//fin item
