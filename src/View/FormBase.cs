@@ -92,9 +92,8 @@ namespace Prise_de_commande_PRIVIVAN.View {
       shrg.hwndClient = hWnd;
       shrg.x = x;
       shrg.y = y;
-      // The flag value 1 equals SHRG_RETURNCMD, so the result comes back to the caller instead of
-      // being posted to the parent.
-      shrg.dwFlags = 1;
+      // The result comes back to the caller instead of being posted to the parent.
+      shrg.dwFlags = SHRG_RETURNCMD;
       return SHRecognizeGesture(shrg) == GN_CONTEXTMENU;
     }
 
@@ -392,7 +391,7 @@ namespace Prise_de_commande_PRIVIVAN.View {
       if (form != null) {
         // The main form already exists, so it is shown again instead of creating a new instance.
         if (Program.MainForm.GetType() == form) {
-          ((Form)Program.MainForm).Show();
+          Program.MainForm.Show();
           ShowPreviousFormOnClose = false;
           this.Close();
           return;
