@@ -118,9 +118,9 @@ namespace Prise_de_commande_PRIVIVAN
                 int result = Program.InitApplication();
                 if (result == 1)
                 {
-                    TableSelectView connectDesktopView = new TableSelectView();
-                    Program.MainForm = (Form)connectDesktopView;
-                    Application.Run((Form)connectDesktopView);
+                    TableSelectView tableSelectView = new TableSelectView();
+                    Program.MainForm = tableSelectView;
+                    Application.Run(tableSelectView);
                     if (SystemSettings.Platform == WinCEPlatform.PocketPC)
                         ShowHide.ShowTopStatusbar(true);
                 }
@@ -134,7 +134,7 @@ namespace Prise_de_commande_PRIVIVAN
                 if (SystemSettings.Platform == WinCEPlatform.PocketPC)
                     ShowHide.ShowTopStatusbar(true);
                 Logger.Log(exception);
-                MessageBox.Show(string.Format(StringsRessources.CrashError, (object)StringsRessources.AppName, (object)exception.Message));
+                MessageBox.Show(string.Format(StringsRessources.CrashError, StringsRessources.AppName, exception.Message));
               
             }
             // Runs after the main form closes and also after a crash, so this device's table locks
@@ -151,7 +151,7 @@ namespace Prise_de_commande_PRIVIVAN
         /// </summary>
         public static int InitApplication()
         {
-            InitDiretories();
+            InitDirectories();
             AskDemo();
             if (!ShowOptions())
                 return -1;
@@ -222,9 +222,9 @@ namespace Prise_de_commande_PRIVIVAN
                     // Pairs each Image entry with every item whose Code matches. The file name
                     // alone is taken from the stored path and looked up next to the local
                     // configuration copy.
-                    foreach (var tmp in root.Element("Images").Elements("Image").SelectMany(image => RestaurantConfiguration.Items, (image, item) => new { image, item }).Where(e => e.item.Code == (string)e.image.Element("Code")).Select(e => new { Item = e.item, ImagePath = (string)e.image.Element("Image") }).ToList())
+                    foreach (var itemImage in root.Element("Images").Elements("Image").SelectMany(image => RestaurantConfiguration.Items, (image, item) => new { image, item }).Where(e => e.item.Code == (string)e.image.Element("Code")).Select(e => new { Item = e.item, ImagePath = (string)e.image.Element("Image") }).ToList())
                     {
-                        tmp.Item.Image = new Bitmap(Path.Combine(Path.GetDirectoryName(configurationPath), Path.GetFileName(tmp.ImagePath)));
+                        itemImage.Item.Image = new Bitmap(Path.Combine(Path.GetDirectoryName(configurationPath), Path.GetFileName(itemImage.ImagePath)));
                     }
                 }
             }
@@ -243,7 +243,7 @@ namespace Prise_de_commande_PRIVIVAN
             return DemoMode;
         }
 
-        private static void InitDiretories()
+        private static void InitDirectories()
         {
             WorkingPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PRIVIVAN");
             OptionsPath = Path.Combine(WorkingPath, "Options.privivan");
@@ -264,16 +264,16 @@ namespace Prise_de_commande_PRIVIVAN
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(Options));
                 Options data;
                 using (StreamReader streamReader = new StreamReader(OptionsPath))
-                    data = (Options)xmlSerializer.Deserialize((TextReader)streamReader);
+                    data = (Options)xmlSerializer.Deserialize(streamReader);
                 // Copies every property with a matching name from the deserialized object onto the
                 // shared singleton, so anything holding the singleton sees the loaded values.
-                var src = from tmpProperty in data.GetType().GetProperties()
+                var src = from savedProperty in data.GetType().GetProperties()
                           from property in Options.GetType().GetProperties()
-                          where property.Name == tmpProperty.Name
-                          select new { tmpProperty, property };
+                          where property.Name == savedProperty.Name
+                          select new { savedProperty, property };
 
                 foreach (var prop in src)
-                    prop.property.SetValue((object)Options, prop.tmpProperty.GetValue((object)data, (object[])null), (object[])null);
+                    prop.property.SetValue(Options, prop.savedProperty.GetValue(data, null), null);
             }
             // Later relative paths resolve against WorkingPath.
             Directory.SetCurrentDirectory(WorkingPath);
@@ -295,7 +295,7 @@ namespace Prise_de_commande_PRIVIVAN
             bool result = true;
             bool reset = false;
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(Options));
-            using (OptionsView optionsView = new OptionsView((Options)ViewModel.Singleton<Options>.Instance))
+            using (OptionsView optionsView = new OptionsView(ViewModel.Singleton<Options>.Instance))
             {
                 if (optionsView.ShowDialog() == DialogResult.OK)
                 {
@@ -310,7 +310,7 @@ namespace Prise_de_commande_PRIVIVAN
                         Directory.CreateDirectory(Path.GetDirectoryName(OptionsPath));
                         using (FileStream fileStream = File.Create(OptionsPath))
                         {
-                            xmlSerializer.Serialize((Stream)fileStream, (object)Options);
+                            xmlSerializer.Serialize(fileStream, Options);
                             fileStream.Close();
                         }
                     }
@@ -360,7 +360,7 @@ namespace Prise_de_commande_PRIVIVAN
                         // A service area already saved in the device options takes priority over
                         // the configuration default.
                         if (string.IsNullOrEmpty(Options.ServiceArea))
-                            Options.ServiceArea = ((string)preferences.Element("DefaultServiceArea"));
+                            Options.ServiceArea = (string)preferences.Element("DefaultServiceArea");
                         OrderConfiguration.ColorLineFollow = ButtonHelper.GetColorFromInt(int.Parse(preferences.Element("ColorLineFollow").Value));
                         OrderConfiguration.ColorLineFollowClosing = ButtonHelper.GetColorFromInt(int.Parse(preferences.Element("ColorLineFollowClosing").Value));
                         OrderConfiguration.ColorLineItem = ButtonHelper.GetColorFromInt(int.Parse(preferences.Element("ColorLineItem").Value));
@@ -385,10 +385,7 @@ namespace Prise_de_commande_PRIVIVAN
                         {
                             try
                             {
-                                string strXMLNode;
-                                strXMLNode = "ColorFollow";
-                                strXMLNode += iStep.ToString();
-                                OptionsTables.ColorFollow[iStep - 1] = ButtonHelper.GetColorFromInt(int.Parse(preferences.Element(strXMLNode).Value));
+                                OptionsTables.ColorFollow[iStep - 1] = ButtonHelper.GetColorFromInt(int.Parse(preferences.Element("ColorFollow" + iStep).Value));
                             }
                             catch(NullReferenceException)
                             { }
@@ -447,7 +444,7 @@ namespace Prise_de_commande_PRIVIVAN
                         // menu, and its component items are attached as cloned lines. Components
                         // are grouped by composite code after ordering by IP, so each menu's lines
                         // follow the IP order.
-                        foreach (var test in from item in RestaurantConfiguration.Items
+                        foreach (var menu in from item in RestaurantConfiguration.Items
                                              from component in root.Element("Components").Elements("Component")
                                              where item.Code == component.Element("Composite").Value
                                              orderby (int)component.Element("IP")
@@ -464,32 +461,32 @@ namespace Prise_de_commande_PRIVIVAN
                         {
                             // A composite code with no matching item is skipped rather than
                             // creating an empty menu.
-                            if (test.Item == null) continue;
+                            if (menu.Item == null) continue;
 
-                            test.Item.CafeFlag = Item.FlagResto.Menu;
+                            menu.Item.CafeFlag = Item.FlagResto.Menu;
 
-                            if(test.Item.Components == null)
+                            if(menu.Item.Components == null)
                             {
-                                test.Item.Components = new GenericsData<Item>();
+                                menu.Item.Components = new GenericsData<Item>();
                             }
-                            foreach (var component in test.Components)
+                            foreach (var component in menu.Components)
                             {
                                 // Each menu gets its own copy of the component item, so the Level,
                                 // CafeFlag and Menu values set below never change the shared item
                                 // in RestaurantConfiguration.Items.
-                                ItemViewModel itemMenu = ObjectCopier.Clone((component as ItemViewModel));
+                                ItemViewModel itemMenu = ObjectCopier.Clone(component as ItemViewModel);
                                 if (itemMenu != null)
                                 {
                                     // A component line's level is the Follow value plus one, so
                                     // Follow 0 gives level 1. First() throws if no matching
                                     // Component row exists, but the join above guarantees one.
                                     int currentLevel = (from comp in root.Element("Components").Elements("Component")
-                                                        where (string)comp.Element("Composite") == test.Code && (string)comp.Element("Component") == component.Code
+                                                        where (string)comp.Element("Composite") == menu.Code && (string)comp.Element("Component") == component.Code
                                                         select (int)comp.Element("Follow") + 1).First();
                                     itemMenu.Level = currentLevel;
                                     itemMenu.CafeFlag = Item.FlagResto.MenuLigne;
-                                    itemMenu.Menu = test.Item.Code;
-                                    test.Item.Components.Add(itemMenu);
+                                    itemMenu.Menu = menu.Item.Code;
+                                    menu.Item.Components.Add(itemMenu);
                                 }
                             }
                         }
@@ -499,7 +496,7 @@ namespace Prise_de_commande_PRIVIVAN
                                                 {
                                                     Caption = comments.Element("Caption").Value,
                                                     Code = comments.Element("Code").Value,
-                                                    Multiple = (comments.Element("Multiple").Value == "1" ? true : false)
+                                                    Multiple = comments.Element("Multiple").Value == "1"
                                                 })
                         {
                             if(comment.Items == null)
@@ -521,7 +518,7 @@ namespace Prise_de_commande_PRIVIVAN
                         // Attaches kitchen comments to items, grouped by article code and taken in
                         // IP order. A comment code that matches no loaded KitchenComment is
                         // dropped by the join, and an unknown article code attaches nothing.
-                        foreach (var test in from commentArticle in root.Element("KitchenCommentsArticle").Elements("KitchenCommentArticle")
+                        foreach (var articleComments in from commentArticle in root.Element("KitchenCommentsArticle").Elements("KitchenCommentArticle")
                                              orderby int.Parse(commentArticle.Element("IP").Value)
                                              group commentArticle by commentArticle.Element("CodeArticle").Value into g
                                              select new
@@ -536,9 +533,9 @@ namespace Prise_de_commande_PRIVIVAN
                                                         select item
                                              })
                         {
-                            foreach (KitchenComment comm in test.Comms)
+                            foreach (KitchenComment comm in articleComments.Comms)
                             {
-                                Item item = test.Item.FirstOrDefault();
+                                Item item = articleComments.Item.FirstOrDefault();
                                 if(item != null)
                                 {
                                     if(item.KitchenComments == null)
@@ -555,9 +552,9 @@ namespace Prise_de_commande_PRIVIVAN
                                                   Code = tables.Element("Code").Value,
                                                   Caption = tables.Element("Caption").Value,
                                                   NumberPlaces = uint.Parse(tables.Element("NumberPlace").Value),
-                                                  CurrentWaiter = (from t in (from t in RestaurantConfiguration.Waiters
-                                                                              where t.Code == (string)tables.Element("Waiter")
-                                                                              select t) select t).FirstOrDefault<Waiter>(),
+                                                  CurrentWaiter = (from t in RestaurantConfiguration.Waiters
+                                                                   where t.Code == (string)tables.Element("Waiter")
+                                                                   select t).FirstOrDefault(),
                                                   ServiceZone = (string)tables.Element("ServiceArea")
                                               })
                         {
@@ -610,8 +607,7 @@ namespace Prise_de_commande_PRIVIVAN
                 // grants the right. If a name has no underscore, IndexOf returns -1 and the whole
                 // name is parsed. A duplicate key or a non-numeric suffix throws, and the waiter
                 // then gets no rights at all.
-                return (from r in (from right in waiter.Element("Rights").Elements() select right)
-                        select r).ToDictionary(v => uint.Parse(v.Name.LocalName.Substring(v.Name.LocalName.IndexOf('_') + 1)), x => !x.Value.Equals("0"));
+                return waiter.Element("Rights").Elements().ToDictionary(v => uint.Parse(v.Name.LocalName.Substring(v.Name.LocalName.IndexOf('_') + 1)), x => !x.Value.Equals("0"));
             }
             catch (Exception)
             {
@@ -634,9 +630,9 @@ namespace Prise_de_commande_PRIVIVAN
             {
                 try
                 {
-                    Exchange.UnlockTable((object)table);
+                    Exchange.UnlockTable(table);
                     if (!Exchange.ConnectionStatus(false))
-                        File.Delete(Path.Combine(Exchange.InputTablePath, string.Format("{0}.{1}.lock", (object)table.Code, (object)Options.DeviceID)));
+                        File.Delete(Path.Combine(Exchange.InputTablePath, string.Format("{0}.{1}.lock", table.Code, Options.DeviceID)));
                 }
                 catch (Exception)
                 {
