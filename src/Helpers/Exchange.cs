@@ -27,7 +27,7 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
         public delegate void OrderReady();
 
         /// <summary>
-        /// Le chemin UNC où les fichiers xml seront écrits pour le programme de caisse
+        /// Le chemin UNC où les fichiers seront retournés depuis le programme de caisse
         /// </summary>
         public static String InputPath
         {
@@ -44,7 +44,7 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
         }
 
         /// <summary>
-        /// Le chemin UNC où les fichiers seront retournés depuis le programme de caisse
+        /// Le chemin UNC où les fichiers xml seront écrits pour le programme de caisse
         /// </summary>
         public static string OutputPath
         {
@@ -81,8 +81,7 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
         {
             if (state is TableViewModel)
             {
-                TableViewModel orderItemList = (TableViewModel)state;
-                TableViewModel clone = orderItemList;
+                TableViewModel table = (TableViewModel)state;
                 if (IsReady != null)
                 {
                     IsReady();
@@ -96,11 +95,11 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
                     // The property is read once here, because its file name is reused below to
                     // find the till's reply in InputPath.
                     string newFile = OutputFile;
-                    WriteOrder(newFile, clone);
+                    WriteOrder(newFile, table);
                     // The reply is expected in the "Out" folder under the same file name as the
                     // order written to "In". An empty table code marks a counter sale, whose reply
                     // carries the piece number.
-                    FetchOrderNumber(Path.Combine(InputPath, Path.GetFileName(newFile)), String.IsNullOrEmpty(clone.Code));
+                    FetchOrderNumber(Path.Combine(InputPath, Path.GetFileName(newFile)), String.IsNullOrEmpty(table.Code));
 
                 }
                 catch (DirectoryNotFoundException e)
@@ -388,12 +387,11 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
                         }
                         // The ticket is always replaced, so items held locally before the reload
                         // are dropped.
-                        table.Ticket = null;
                         table.Ticket = new TicketViewModel();
                         table.Ticket.CurrentLevel = (Int32)piece.Element("Level");
                         table.Ticket.Culteries = (uint)piece.Element("Culteries");
-                        ItemViewModel lastMenuItem = null;
-                        foreach (XElement ligne in root.Element("Lignes").Elements("Ligne").Select(ligne => ligne))
+                        ItemViewModel lastCommentedItem = null;
+                        foreach (XElement ligne in root.Element("Lignes").Elements("Ligne"))
                         {
                             var flagResto = (Int32)ligne.Element("FlagResto");
 
@@ -408,31 +406,28 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
                             // such item precedes it.
                             if ((flagResto & (int)Model.Item.FlagResto.CommentaireCuisine) != 0)
                             {
-                                if (lastMenuItem != null)
+                                if (lastCommentedItem != null)
                                 {
                                     string strCaption = (string)ligne.Element("Caption");
                                     if (!string.IsNullOrEmpty(strCaption))
                                     {
                                         // Le caractère de séparateur des commentaires cuisine collision avec PRIVIVAN Office Cuisine
-                                        string[] commentaires = null;
                                         // Comments are split on '@'. Split always returns at least
                                         // one element, so the '-' fallback below is only reached
                                         // on a zero-length result.
-                                        String[] commentForItem = strCaption.Split(new char[] { '@' });
-                                        commentaires = commentForItem.Select(t => t.Trim()).ToArray();
+                                        string[] commentaires = strCaption.Split(new char[] { '@' }).Select(t => t.Trim()).ToArray();
 
                                         if (commentaires.Length == 0)
                                         {
-                                            String[] commentForAll = strCaption.Split(new char[] { '-' });
-                                            commentaires = commentForAll.Select(t => t.Trim()).ToArray();
+                                            commentaires = strCaption.Split(new char[] { '-' }).Select(t => t.Trim()).ToArray();
                                         }
                                         // The item's kitchen comment groups are reset from a copy
                                         // of the catalogue entry, so selections come only from
                                         // this line's caption.
-                                        lastMenuItem.KitchenComments = Prise_de_commande_PRIVIVAN.ViewModel.ObjectCopier.Clone(Program.RestaurantConfiguration.Items[lastMenuItem.Code].KitchenComments, typeof(Prise_de_commande_PRIVIVAN.ViewModel.KitchenCommentViewModel), typeof(Prise_de_commande_PRIVIVAN.ViewModel.KitchenCommentItemViewModel));
+                                        lastCommentedItem.KitchenComments = ObjectCopier.Clone(Program.RestaurantConfiguration.Items[lastCommentedItem.Code].KitchenComments, typeof(KitchenCommentViewModel), typeof(KitchenCommentItemViewModel));
                                         // dictionnaire des commentaires cuisine pour chaque commentaire (null si commentaire déduit)
                                         Dictionary<Int32, List<KitchenCommentItem>> tabKitchenComment = new Dictionary<int, List<KitchenCommentItem>>(commentaires.Length);
-                                        foreach (KitchenComment kitchenComment in lastMenuItem.KitchenComments)
+                                        foreach (KitchenComment kitchenComment in lastCommentedItem.KitchenComments)
                                         {
                                             foreach (KitchenCommentItem item in kitchenComment.Items)
                                             {
@@ -473,9 +468,9 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
                                             {
                                                 for (int i = 0; i < commentaires.Length; i++)
                                                 {
-                                                    if (lastMenuItem.KitchenComments.Count > i)
+                                                    if (lastCommentedItem.KitchenComments.Count > i)
                                                     {
-                                                        lastMenuItem.KitchenComments[i].Items.Add(new KitchenCommentItemViewModel()
+                                                        lastCommentedItem.KitchenComments[i].Items.Add(new KitchenCommentItemViewModel()
                                                         {
                                                             Caption = commentaires[i],
                                                             Selected = true,
@@ -492,18 +487,17 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
                             else
                             {
                                 // Any non-comment line ends the previous item's comment scope.
-                                lastMenuItem = null;
+                                lastCommentedItem = null;
                                 var article = Program.RestaurantConfiguration.Items.Cast<ItemViewModel>().Where(art => art.Code == (String)ligne.Element("CodeArticle")).FirstOrDefault();
                                 if (article != null)
                                 {
-                                    var itemToClone = article;
-                                    var gettedItem = itemToClone.Clone();
+                                    var lineItem = article.Clone();
 
                                     try
                                     {
                                         // Unknown flag combinations are tolerated: the clone then
                                         // keeps its catalogue flag.
-                                        gettedItem.CafeFlag = (Model.Item.FlagResto)Enum.ToObject(typeof(Model.Item.FlagResto), flagResto);
+                                        lineItem.CafeFlag = (Model.Item.FlagResto)Enum.ToObject(typeof(Model.Item.FlagResto), flagResto);
                                     }
                                     catch (ArgumentException)
                                     {
@@ -514,19 +508,19 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
                                     // Printed marks a line already sent to the kitchen.
                                     if ((flagResto & (int)Model.Item.FlagResto.Printed) != 0)
                                     {
-                                        gettedItem.CafeFlag |= Model.Item.FlagResto.Printed;
+                                        lineItem.CafeFlag |= Model.Item.FlagResto.Printed;
                                     }
-                                    gettedItem.Level = (Int32)ligne.Element("Level");
+                                    lineItem.Level = (Int32)ligne.Element("Level");
                                     // Level 0 from the till is treated as level 1.
-                                    if (gettedItem.Level == 0)
+                                    if (lineItem.Level == 0)
                                     {
-                                        gettedItem.Level = 1;
+                                        lineItem.Level = 1;
                                     }
-                                    gettedItem.Quantities = (UInt32)ligne.Element("Quantity");
+                                    lineItem.Quantities = (UInt32)ligne.Element("Quantity");
 
                                     if ((flagResto & (int)Model.Item.FlagResto.CommentaireCuisineMaitre) != 0)
                                     {
-                                        lastMenuItem = gettedItem;
+                                        lastCommentedItem = lineItem;
                                     }
 
                                     var menu = (string)ligne.Element("Menu");
@@ -536,8 +530,8 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
                                     // their own component; with no such menu it is left out.
                                     if (!String.IsNullOrEmpty(menu))
                                     {
-                                        var level = gettedItem.Level;
-                                        gettedItem.Menu = menu;
+                                        var level = lineItem.Level;
+                                        lineItem.Menu = menu;
                                         var parentItems = table.Ticket.Items
                                             .SelectMany(values => values.Value.Cast<ItemViewModel>())
                                             .Where(items => items.Code == menu)
@@ -549,28 +543,28 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
                                             {
                                                 parentItems[i].Components = new GenericsData<Item>();
                                             }
-                                            if (!parentItems[i].Components.Contains(gettedItem.Code))
+                                            if (!parentItems[i].Components.Contains(lineItem.Code))
                                             {
-                                                parentItems[i].Components.Add(gettedItem);
+                                                parentItems[i].Components.Add(lineItem);
                                                 break;
                                             }
                                         }
                                     }
-                                    else if (gettedItem.IsMenu)
+                                    else if (lineItem.IsMenu)
                                     {
                                         // A menu with quantity n is stored as n separate
                                         // single-quantity copies, so each copy can hold its own
                                         // components.
-                                        for (Int32 index = 0; index < gettedItem.Quantities; index++)
+                                        for (Int32 index = 0; index < lineItem.Quantities; index++)
                                         {
-                                            Item cloned = gettedItem.Clone();
+                                            Item cloned = lineItem.Clone();
                                             cloned.Quantities = 1;
                                             table.Ticket.Add(cloned);
                                         }
                                     }
                                     else
                                     {
-                                        table.Ticket.Add(gettedItem);
+                                        table.Ticket.Add(lineItem);
                                     }
                                 }
                             }
@@ -752,9 +746,7 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
         {
             if (Program.DemoMode) { return eFrontStatus.Ok; }
 
-            // salesScreenTouch is not read. Presence is tested by listing "SalesScreen" in the
-            // "Out" folder.
-            String salesScreenTouch = Path.Combine(InputPath, "SalesScreen");
+            // Presence is tested by listing "SalesScreen" in the "Out" folder.
             try
             {
                 String[] result = Directory.GetFiles(InputPath, "SalesScreen");
