@@ -623,8 +623,8 @@ namespace Prise_de_commande_PRIVIVAN.View
                 }
 
                 //Table sans zone
-                var ssZ = Program.RestaurantConfiguration.Tables.Where(table => !string.IsNullOrEmpty(table.Code) && string.IsNullOrEmpty(table.ServiceZone));
-                if (ssZ.Count() > 0)
+                var tablesWithoutZone = Program.RestaurantConfiguration.Tables.Where(table => !string.IsNullOrEmpty(table.Code) && string.IsNullOrEmpty(table.ServiceZone));
+                if (tablesWithoutZone.Count() > 0)
                 {
                     TransparentTabPage page = new TransparentTabPage();
 
@@ -637,7 +637,7 @@ namespace Prise_de_commande_PRIVIVAN.View
                     Container = page.Controls;
 
                     OnBeginCreationControls();
-                    AddTables(ssZ);
+                    AddTables(tablesWithoutZone);
 
                     TabControl.TabPages.Add(page);
                 }
@@ -673,15 +673,15 @@ namespace Prise_de_commande_PRIVIVAN.View
         private void UpdateTables(bool refreshStatus)
         {
             //Setup des couleurs
-            var lockTable = TableViewModel.GetLockedTables();
+            var lockedTables = TableViewModel.GetLockedTables();
 
             //Nettoyage
-            foreach (var table in Program.RestaurantConfiguration.Tables.Select(table => table))
+            foreach (var table in Program.RestaurantConfiguration.Tables)
             {
                 // A table counts as locked only if it is in the locked list and has no local
                 // ticket, so a ticket this terminal is working on does not paint its own table as
                 // locked.
-                if (lockTable != null && lockTable.Contains(table.Code) && table.Ticket == null)
+                if (lockedTables != null && lockedTables.Contains(table.Code) && table.Ticket == null)
                 {
                     table.Locked = true;
                 }
@@ -702,7 +702,7 @@ namespace Prise_de_commande_PRIVIVAN.View
             // Only tables absent from the locked list get their ticket re-read; a table another
             // terminal holds keeps the Locked flag set just above and is not queried again.
             // GetTablesInOrder yields codes, which are matched back to Table objects by Code.
-            var tablesToUpdate = TableViewModel.GetTablesInOrder().Where(tablesLocked => !lockTable.Select(tableLocked => tableLocked).Contains(tablesLocked)).SelectMany(tables => Program.RestaurantConfiguration.Tables, (tables, table) => new { tables, table }).Where(e => (e.tables == e.table.Code)).Select(e => e.table);
+            var tablesToUpdate = TableViewModel.GetTablesInOrder().Where(code => !lockedTables.Contains(code)).SelectMany(code => Program.RestaurantConfiguration.Tables, (code, table) => new { code, table }).Where(e => e.code == e.table.Code).Select(e => e.table);
 
             //si la table ne possède pas de ticket  : appeller update tickets pour chaque table
             foreach (var table in tablesToUpdate)
@@ -729,11 +729,11 @@ namespace Prise_de_commande_PRIVIVAN.View
             }
             else
             {
-                controls = this.Container.Cast<Control>().Select(control => control);
+                controls = this.Container.Cast<Control>();
             }
 
             //Mettre à jour
-            foreach (var table in controls.Cast<Control>().Where(table => table is IEBPButton).Select(table => new { Control = table, Table = table as IEBPButton }))
+            foreach (var table in controls.Where(table => table is IEBPButton).Select(table => new { Control = table, Table = table as IEBPButton }))
             {
                 if (table.Table != null)
                 {
