@@ -57,10 +57,10 @@ namespace Prise_de_commande_PRIVIVAN.View
 
 			DataGridKitchen.DataSource = CreateKitchenData();
 			DataGridKitchen.ContextMenu = new ContextMenu();
-			MenuItem m1 = new MenuItem();
-			m1.Click += new EventHandler(delete_row);
-			m1.Text = StringsRessources.TicketDeleteLine; // "Supprimer la ligne";
-			DataGridKitchen.ContextMenu.MenuItems.Add(m1);
+			MenuItem deleteLine = new MenuItem();
+			deleteLine.Click += new EventHandler(delete_row);
+			deleteLine.Text = StringsRessources.TicketDeleteLine; // "Supprimer la ligne";
+			DataGridKitchen.ContextMenu.MenuItems.Add(deleteLine);
 		}
 
 		#region Views
@@ -109,17 +109,10 @@ namespace Prise_de_commande_PRIVIVAN.View
 					{
 						
 						// Flattens every level list of the ticket so the parent menu can be found
-						// by its Code. The pairing with the level list is not used after this.
-						var it1 = Program.OrderConfiguration.Table.Ticket.Items.Values
-							.SelectMany(values => values,
-										(values, item) => new
-										{
-											item,
-											values
-										});
-
-						var items = it1.Where(it => it.item.Code == itemToDelete.Menu)
-							.Select(@in => @in.item);
+						// by its Code.
+						var items = Program.OrderConfiguration.Table.Ticket.Items.Values
+							.SelectMany(values => values)
+							.Where(item => item.Code == itemToDelete.Menu);
 						
 						// on supprime la ligne du détail du menu
 						if (null != items)
@@ -289,20 +282,15 @@ namespace Prise_de_commande_PRIVIVAN.View
 
 			// Group by code : groupe par code (identifiant le même article) et faire la sum des quantité pour afficher le total
 			var groupList = ((TicketViewModel)Program.OrderConfiguration.Table.Ticket).Items.Values
-				.SelectMany(values => values.Cast<ItemViewModel>(),
-							(values, item) => new
-							{
-								item,
-								values
-							})
-						.OrderBy(e => e.item.Level)
-						.GroupBy(e => e.item.Code, e => e.item)
+				.SelectMany(values => values.Cast<ItemViewModel>())
+						.OrderBy(item => item.Level)
+						.GroupBy(item => item.Code)
 						.Select(g => new KeyValuePair<ItemViewModel, IGrouping<string, ItemViewModel>>
 							(new ItemViewModel()
                         {
 							// get caption from code
 							Caption = Program.RestaurantConfiguration.Items[g.Key].Caption,
-							Quantities = (uint)g.Count<ItemViewModel>()
+							Quantities = (uint)g.Count()
 						}, g));
 
 			// sum of Quantities
@@ -523,13 +511,13 @@ namespace Prise_de_commande_PRIVIVAN.View
 					{
 						// hittest.Row can be -1 when the tap is outside the rows, and indexing
 						// with it throws.
-						ItemViewModel items = source[hittest.Row];
-						if (null != items && !string.IsNullOrEmpty(items.Menu))
+						ItemViewModel clickedItem = source[hittest.Row];
+						if (null != clickedItem && !string.IsNullOrEmpty(clickedItem.Menu))
 						{
 							var allItems =Program.OrderConfiguration.Table.Ticket.Cast<ItemViewModel>();
 							var flat =
 								allItems.Where(
-									item => item.Code == items.Menu)
+									item => item.Code == clickedItem.Menu)
 										.GroupBy(item => item.Code, item => item)
 										.Select(g => new
 										{
