@@ -52,27 +52,27 @@ namespace Prise_de_commande_PRIVIVAN.View
             {
                 using (var g = Graphics.FromImage(background))
                 {
-                    TableViewModel master = (Program.RestaurantConfiguration.Tables)[Program.OrderConfiguration.Table.Code] as TableViewModel;
+                    TableViewModel master = Program.RestaurantConfiguration.Tables[Program.OrderConfiguration.Table.Code] as TableViewModel;
 
                     // Ticket levels start at 1 while ColorFollow is zero-based, so level 1 picks
                     // ColorFollow[0]; anything outside 0–9 keeps the default colour.
                     int currentLevel = master != null ? master.Ticket.CurrentLevel - 1 : -1;
 
-                    var nc1 = SystemColors.Control;
+                    var startColor = SystemColors.Control;
 
                     if (currentLevel >= 0 && currentLevel < 10)
                     {
-                        nc1 = Program.OptionsTables.ColorFollow[currentLevel];
+                        startColor = Program.OptionsTables.ColorFollow[currentLevel];
                     }
 
                     // A follow colour left at the system control colour counts as unset, so the
                     // desktop back colour is used instead.
-                    if (nc1 == SystemColors.Control)
+                    if (startColor == SystemColors.Control)
                     {
-                        nc1 = Program.DesktopPreferences.ColorBack1;
+                        startColor = Program.DesktopPreferences.ColorBack1;
                     }
 
-                    GradientFill.Fill(g, ClientRectangle, nc1, Program.DesktopPreferences.ColorBack2, GradientFill.FillDirection.TopToBottom);
+                    GradientFill.Fill(g, ClientRectangle, startColor, Program.DesktopPreferences.ColorBack2, GradientFill.FillDirection.TopToBottom);
                 }
             }
 

@@ -98,12 +98,12 @@ namespace Prise_de_commande_PRIVIVAN.View
 				var itemsToAdd = new List<ItemViewModel>((int)ItemMaster.Quantities);
 				for (uint i = 0; i < ItemMaster.Quantities; ++i)
 				{
-					var buffItem = ItemMaster.Clone();
-					buffItem.Quantities = 1;
+					var menuItem = ItemMaster.Clone();
+					menuItem.Quantities = 1;
 					// An edited menu stays at its original level; a new menu goes to the ticket's
 					// current level.
-					buffItem.Level = DeleteOld ? ItemMaster.Level : Program.OrderConfiguration.Table.Ticket.CurrentLevel;
-					itemsToAdd.Add(buffItem);
+					menuItem.Level = DeleteOld ? ItemMaster.Level : Program.OrderConfiguration.Table.Ticket.CurrentLevel;
+					itemsToAdd.Add(menuItem);
 				}
 				var index = 0;
 				// Each selected list box is one course; index becomes the MenuLevel of every dish
@@ -242,7 +242,7 @@ namespace Prise_de_commande_PRIVIVAN.View
 										Width = dataGrid.Width * 30 / 100
 									};
 
-			var upDownCoulumn = new DataGridCustomUpDownColumn
+			var upDownColumn = new DataGridCustomUpDownColumn
 									{
 										Owner = dataGrid,
 										HeaderText = "Quantité",
@@ -254,7 +254,7 @@ namespace Prise_de_commande_PRIVIVAN.View
 			tableStyle.MappingName = "List`1";
 
 			tableStyle.GridColumnStyles.Add(textBoxColumn);
-			tableStyle.GridColumnStyles.Add(upDownCoulumn);
+			tableStyle.GridColumnStyles.Add(upDownColumn);
 
 			dataGrid.Dock = DockStyle.Fill;
 			dataGrid.DataSource = Program.RestaurantConfiguration.Items[ItemMaster.Code].Components.Cast<ItemViewModel>().Where(x => x.Level == level).ToList();

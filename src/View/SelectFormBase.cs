@@ -16,7 +16,7 @@ namespace Prise_de_commande_PRIVIVAN.View
         protected int StartX { get; set; }
         protected int Y { get; set; }
         protected int StartY { get; set; }
-        protected int I { get; set; }
+        protected int ButtonIndex { get; set; }
         protected int ItemCount { get; set; }
         protected Control.ControlCollection Container { get; set; }
         protected int ButtonHeight = 65;
@@ -72,7 +72,7 @@ namespace Prise_de_commande_PRIVIVAN.View
             // Restarts the layout cursor so creation can run again from the top.
             this.X = this.StartX;
             this.Y = this.StartY;
-            this.I = 0;
+            this.ButtonIndex = 0;
             this.SuspendLayout();
             this.Container.Clear();
         }
@@ -85,7 +85,7 @@ namespace Prise_de_commande_PRIVIVAN.View
 
         protected virtual System.Drawing.Point CalcButtonPosition()
         {
-            System.Int32 i = I;
+            System.Int32 i = ButtonIndex;
             System.Drawing.Point p = new Point(this.X, this.Y);
             this.X += this.ButtonWidth + this.SpaceWidth;
             // The division is integer, so the count is already truncated: 238 / (65 + 4) gives 3
@@ -99,7 +99,7 @@ namespace Prise_de_commande_PRIVIVAN.View
                 this.X = this.SpaceHeight;
                 this.Y += this.ButtonHeight + this.SpaceHeight;
             }
-            I++;
+            ButtonIndex++;
             return p;
         }
 
