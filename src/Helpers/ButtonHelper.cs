@@ -67,10 +67,9 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
         {
             // The int is read as 0x00BBGGRR, with red in the low byte. For example, 0x0000FF gives
             // pure red and 0xFF0000 gives pure blue.
-            Color toReturn = Color.FromArgb((byte)(nColor & 0x00FF),
-                                (byte)((nColor >> 8) & 0x00FF),
-                                    (byte)((nColor >> 16) & 0x00FF));
-            return toReturn;
+            return Color.FromArgb(nColor & 0x00FF,
+                                (nColor >> 8) & 0x00FF,
+                                    (nColor >> 16) & 0x00FF);
         }
     }
 }

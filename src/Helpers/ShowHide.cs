@@ -31,8 +31,7 @@ namespace Prise_de_commande_PRIVIVAN.Helpers
 		/// </summary>
 		public static void ShowTopStatusbar(bool show)
 		{
-			IntPtr hWnd = IntPtr.Zero;
-			hWnd = FindWindow("HHTaskBar", "");
+			IntPtr hWnd = FindWindow("HHTaskBar", "");
 
 			if (show)
 			{

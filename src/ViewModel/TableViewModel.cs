@@ -423,13 +423,9 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
 				// Lock files are named "<table>.<device>.lock"; this keeps the table codes of those
 				// held by other devices.
 				return (from file in Directory.GetFiles(Program.LockDirectory, "*.*.lock")
-						select new
-						{
-							filePath = file,
-							FileName = Path.GetFileNameWithoutExtension(file)
-						} into e
-						where e.FileName.Substring(e.FileName.IndexOf('.') + 1) != Program.Options.DeviceID.ToString()
-						select e.FileName.Substring(0, e.FileName.IndexOf('.'))).ToArray();
+						let fileName = Path.GetFileNameWithoutExtension(file)
+						where fileName.Substring(fileName.IndexOf('.') + 1) != Program.Options.DeviceID.ToString()
+						select fileName.Substring(0, fileName.IndexOf('.'))).ToArray();
 			}
 			catch (IOException e)
 			{
@@ -449,12 +445,8 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
 			{
 				// Ticket files are named "<table>.xml"; this returns the table codes.
 				return (from file in Directory.GetFiles(Program.LockDirectory, "*.xml")
-						select new 
-						{ 
-							filePath = file,
-							FileName = Path.GetFileName(file)
-						} into e
-						select e.FileName.Substring(0 , e.FileName.LastIndexOf('.'))).ToArray();
+						let fileName = Path.GetFileName(file)
+						select fileName.Substring(0 , fileName.LastIndexOf('.'))).ToArray();
 			}
 			catch (IOException e)
 			{
@@ -475,13 +467,9 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
 				// Tables locked by this device. First throws when a lock file names an unknown
 				// table, which the catch turns into an empty result.
 				return (from file in Directory.GetFiles(Program.LockDirectory, "*.*.lock")
-						   select new
-						   {
-							   filePath = file,
-							   FileName = Path.GetFileNameWithoutExtension(file)
-						   } into e
-						   where e.FileName.Substring(e.FileName.IndexOf('.') + 1) == Program.Options.DeviceID.ToString()
-						   select Program.RestaurantConfiguration.Tables.First(item => item.Code == e.FileName.Substring(0, e.FileName.IndexOf('.'))) as TableViewModel).ToArray();
+						   let fileName = Path.GetFileNameWithoutExtension(file)
+						   where fileName.Substring(fileName.IndexOf('.') + 1) == Program.Options.DeviceID.ToString()
+						   select Program.RestaurantConfiguration.Tables.First(item => item.Code == fileName.Substring(0, fileName.IndexOf('.'))) as TableViewModel).ToArray();
 			}
 			catch (IOException e)
 			{

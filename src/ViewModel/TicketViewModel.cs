@@ -20,7 +20,7 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
                 int max = 0;
                 try
                 {
-                    max = this.FlatTicket().Cast<ItemViewModel>().Select(item => item.Level).Max<int>();
+                    max = this.FlatTicket().Cast<ItemViewModel>().Select(item => item.Level).Max();
                 }
                 catch (InvalidOperationException)
                 {
