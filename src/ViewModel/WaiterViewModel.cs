@@ -29,7 +29,7 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
 		{
 			// Admin overrides Rights. Otherwise a right missing from the dictionary counts as
 			// denied, and Rights must not be null.
-			return ( this.Admin == true )? true : ( this.Rights.ContainsKey( right ) && this.Rights[right] );
+			return this.Admin || ( this.Rights.ContainsKey( right ) && this.Rights[right] );
 		}
 	}
 }
