@@ -56,13 +56,13 @@ namespace Prise_de_commande_PRIVIVAN.View
 
                     // Ticket levels start at 1 while ColorFollow is zero-based, so level 1 picks
                     // ColorFollow[0]; anything outside 0–9 keeps the default colour.
-                    int currentLevel = master != null ? master.Ticket.CurrentLevel - 1 : -1;
+                    int colorIndex = master != null ? master.Ticket.CurrentLevel - 1 : -1;
 
                     var startColor = SystemColors.Control;
 
-                    if (currentLevel >= 0 && currentLevel < 10)
+                    if (colorIndex >= 0 && colorIndex < 10)
                     {
-                        startColor = Program.OptionsTables.ColorFollow[currentLevel];
+                        startColor = Program.OptionsTables.ColorFollow[colorIndex];
                     }
 
                     // A follow colour left at the system control colour counts as unset, so the

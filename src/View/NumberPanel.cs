@@ -34,19 +34,19 @@ namespace Prise_de_commande_PRIVIVAN.View
 		/// <param name="e">The load argument.</param>
 		protected override void OnLoad( EventArgs e )
 		{
-			decimal n = 0;
+			decimal covers = 0;
 
 			// Linked tables (TableMaster equal to this table's code) are summed only while this
 			// table has no ticket. Each adds its ticket's covers, or else its place count.
 			// Example: a master with 4 places and linked tables of 2 and 6 give 12.
 			if ( Program.OrderConfiguration.Table.Ticket == null )
-				n += ( from table in Program.RestaurantConfiguration.Tables.Cast<Prise_de_commande_PRIVIVAN.ViewModel.TableViewModel>()
+				covers += ( from table in Program.RestaurantConfiguration.Tables.Cast<Prise_de_commande_PRIVIVAN.ViewModel.TableViewModel>()
 						where table.TableMaster == Program.OrderConfiguration.Table.Code
 						select (decimal)( ( table.Ticket != null )? table.Ticket.Culteries : table.NumberPlaces ) ).Sum();
 
-			n += (decimal)( ( Program.OrderConfiguration.Table.Ticket != null )? Program.OrderConfiguration.Table.Ticket.Culteries : Program.OrderConfiguration.Table.NumberPlaces );
+			covers += (decimal)( ( Program.OrderConfiguration.Table.Ticket != null )? Program.OrderConfiguration.Table.Ticket.Culteries : Program.OrderConfiguration.Table.NumberPlaces );
 
-			this.Cutleries.Text = ( n ).ToString();
+			this.Cutleries.Text = covers.ToString();
 
 			base.OnLoad( e );
 		}

@@ -132,10 +132,8 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
                 
                 // The dialog edits this item's own copy, so the shared configuration list keeps
                 // its original selections.
-                KitchenCommentView kitchenCommentView = new KitchenCommentView(this.KitchenComments);
-
                 // Pour editer les commentaires cuisine.
-                using (kitchenCommentView)
+                using (KitchenCommentView kitchenCommentView = new KitchenCommentView(this.KitchenComments))
                 {
                     kitchenCommentView.ShowDialog();
                 }

@@ -104,20 +104,20 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
 		{
 			get
 			{
-				string mString = Caption + "\r\n";
+				string text = Caption + "\r\n";
 
 				// A linked table shows its master instead of covers or places.
 				if (base.TableMaster == null)
 				{
 					if (Ticket != null)
-						mString += (Ticket as TicketViewModel).Culteries + " couvert(s)";
+						text += (Ticket as TicketViewModel).Culteries + " couvert(s)";
 					else if(NumberPlaces > 0)
-						mString += NumberPlaces + " place(s)";
+						text += NumberPlaces + " place(s)";
 				}
 				else
-					mString += "(liée " + base.TableMaster + ")";
+					text += "(liée " + base.TableMaster + ")";
 
-				return mString;
+				return text;
 			}
 		}
 
@@ -262,13 +262,13 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
 				// for its level, or "A suivre N" if none.
 				if ((item.CafeFlag & Model.Item.FlagResto.ASuivre) == Model.Item.FlagResto.ASuivre)
 				{
-					var keys = Program.RestaurantConfiguration.Follows;
-					var firstItem = keys.Where(x => x.Key == item.Level).Select(x => x.Value).FirstOrDefault();
+					var follows = Program.RestaurantConfiguration.Follows;
+					var followName = follows.Where(x => x.Key == item.Level).Select(x => x.Value).FirstOrDefault();
 
-					if (firstItem == null)
-						firstItem = "A suivre " + item.Level;
+					if (followName == null)
+						followName = "A suivre " + item.Level;
 
-					writer.WriteString(firstItem);
+					writer.WriteString(followName);
 
 					writer.WriteEndElement();//Fin name
 
@@ -368,12 +368,12 @@ namespace Prise_de_commande_PRIVIVAN.ViewModel
 				writer.WriteStartElement("item");
 
 				writer.WriteStartElement("name");
-				var keys = Program.RestaurantConfiguration.Follows;
-				var firstItem = keys.Where(x => x.Key == 1).Select(x => x.Value).FirstOrDefault();
-				if (firstItem == null)
-					firstItem = "A suivre 1";
+				var follows = Program.RestaurantConfiguration.Follows;
+				var followName = follows.Where(x => x.Key == 1).Select(x => x.Value).FirstOrDefault();
+				if (followName == null)
+					followName = "A suivre 1";
 
-				writer.WriteString(firstItem); 
+				writer.WriteString(followName); 
 				writer.WriteEndElement();
 
 				writer.WriteStartElement("resto");
